@@ -1,0 +1,105 @@
+// The start of the program: plays the Unity player's part. It registers the scene and prefab
+// builders, loads the first scene, runs frames and carries out typed commands.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+public static class GameHost
+{
+	public const string FirstScene = "Menu";
+
+	public static void Start()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		Engine.LoadScene(FirstScene);
+		Engine.Frame();
+		Engine.Frame();
+	}
+
+	public static IEnumerable<tk2dUIItem> Buttons()
+	{
+		return Engine.AllObjects().Select(g => g.GetComponent<tk2dUIItem>()).Where(b => b != null && b.CanClick);
+	}
+
+	public static string Look()
+	{
+		var sb = new StringBuilder();
+		sb.AppendLine("scene: " + Engine.sceneName);
+		foreach (var g in Engine.AllObjects())
+		{
+			var t = g.GetComponent<tk2dTextMesh>();
+			if (t != null && g.activeInHierarchy && t.shown != "") sb.AppendLine("text " + g.name + ": " + t.shown);
+		}
+		sb.AppendLine("buttons: " + string.Join(", ", Buttons().Select(b => b.name)));
+		return sb.ToString();
+	}
+
+	public static bool Tap(string name, int n = 1)
+	{
+		var b = Buttons().Where(x => x.name == name).Skip(n - 1).FirstOrDefault();
+		return b != null && b.Click();
+	}
+
+	// Sends a message to an active object, as an inspector-wired event would; numbers fill the
+	// method's parameters in order (two for a Vector2).
+	public static bool Send(string name, string method, float[] numbers)
+	{
+		var g = Engine.AllObjects().FirstOrDefault(x => x.name == name && x.activeInHierarchy);
+		if (g == null) return false;
+		foreach (var m in g.GetComponents<MonoBehaviour>())
+		{
+			var mi = Engine.Find(m.GetType(), method);
+			if (mi == null) continue;
+			var args = new List<object>();
+			int k = 0;
+			foreach (var p in mi.GetParameters())
+			{
+				if (p.ParameterType == typeof(Vector2)) { args.Add(new Vector2(At(numbers, k), At(numbers, k + 1))); k += 2; }
+				else args.Add(Convert.ChangeType(At(numbers, k++), p.ParameterType));
+			}
+			Engine.Call(m, method, args.ToArray());
+			return true;
+		}
+		return false;
+	}
+
+	static float At(float[] a, int i) { return i < a.Length ? a[i] : 0f; }
+
+	public static string Execute(string line)
+	{
+		var w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0) return "";
+		switch (w[0])
+		{
+			case "look": return Look();
+			case "tap":
+				if (w.Length < 2) return "usage: tap NAME [N]\n";
+				return Tap(w[1], w.Length > 2 ? int.Parse(w[2]) : 1) ? "" : "no button " + w[1] + " to tap\n";
+			case "send":
+				if (w.Length < 3) return "usage: send NAME METHOD [numbers]\n";
+				var nums = w.Skip(3).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+				return Send(w[1], w[2], nums) ? "" : "no object " + w[1] + " with " + w[2] + "\n";
+			case "wait":
+				if (w.Length < 2) return "usage: wait SECONDS\n";
+				Engine.Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+				return "";
+			default: return "commands: look, tap NAME [N], send NAME METHOD [numbers], wait SECONDS, quit\n";
+		}
+	}
+
+	public static void Main()
+	{
+		Start();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (line.Trim() == "quit") break;
+			try { Console.Write(Execute(line)); }
+			catch (Exception e) { Console.WriteLine("error: " + e); }
+		}
+	}
+}

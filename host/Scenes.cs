@@ -1,0 +1,43 @@
+// The scenes and prefabs of the game, as Unity's scene and prefab files would hold them: their
+// objects, components and inspector wiring. Each registers under the name the scripts load.
+using UnityEngine;
+using static Build;
+
+static class Scenes
+{
+	public static void Register()
+	{
+		Engine.scenes["Menu"] = Menu;
+		Engine.scenes["LoadingShop"] = () => Loading(1);
+		Engine.scenes["LoadingGamePlay"] = () => Loading(0);
+		Resources.builders["Menu/Setting"] = Setting;
+	}
+
+	static void Menu()
+	{
+		var audio = Obj("AudioController");
+		Fill(audio.AddComponent<AudioController>());
+		Obj("AdsVideoController").AddComponent<AdsVideoController>();
+		Obj("InappController").AddComponent<InappController>();
+		var menu = Obj("Menu");
+		Fill(menu.AddComponent<MenuController>());
+		Button("Start", menu.transform, menu, "OnclickStart");
+		Button("Setting", menu.transform, menu, "OnclickSetting");
+	}
+
+	static void Loading(int type)
+	{
+		var g = Obj("Loading");
+		Fill(g.AddComponent<LoadingController>()).typeOfLoading = type;
+	}
+
+	static Object Setting()
+	{
+		var g = Obj("Setting");
+		var s = Fill(g.AddComponent<SettingController>());
+		Button("Sound", s.board.transform, g, "OnclickSound");
+		Button("Music", s.board.transform, g, "OnclickMusic");
+		Button("Close", s.board.transform, g, "OnclickClose");
+		return g;
+	}
+}

@@ -1,0 +1,4 @@
+public class EventParam
+{
+    public object data;
+}
