@@ -1,5 +1,6 @@
 // The scenes and prefabs of the game, as Unity's scene and prefab files would hold them: their
 // objects, components and inspector wiring. Each registers under the name the scripts load.
+using System.IO;
 using UnityEngine;
 using static Build;
 
@@ -19,6 +20,8 @@ static class Scenes
 		Fill(audio.AddComponent<AudioController>());
 		Obj("AdsVideoController").AddComponent<AdsVideoController>();
 		Obj("InappController").AddComponent<InappController>();
+		var data = Obj("DataController").AddComponent<DataController>();
+		data.textAssetInstance = new TextAsset(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Items.json")));
 		var menu = Obj("Menu");
 		Fill(menu.AddComponent<MenuController>());
 		Button("Start", menu.transform, menu, "OnclickStart");

@@ -1,5 +1,9 @@
 // Test helper: starts the program as the host does, from a fresh game state.
+using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -7,9 +11,21 @@ using Xunit;
 
 static class Play
 {
+	// The game's static state as it stands before any test, put back before each.
+	static readonly List<(FieldInfo, object)> fresh = typeof(GameManager).GetFields(BindingFlags.Static | BindingFlags.Public)
+		.Concat(typeof(DataController).GetFields(BindingFlags.Static | BindingFlags.Public))
+		.Where(f => !f.IsLiteral).Select(f => (f, Copy(f.GetValue(null)))).ToList();
+
+	static object Copy(object v)
+	{
+		if (v is Array a) { a = (Array)a.Clone(); for (int i = 0; i < a.Length; i++) a.SetValue(Copy(a.GetValue(i)), i); return a; }
+		if (v is IList l) return Activator.CreateInstance(v.GetType(), l);
+		return v;
+	}
+
 	public static void Start()
 	{
-		typeof(GameManager).TypeInitializer.Invoke(null, null);
+		foreach (var (f, v) in fresh) f.SetValue(null, Copy(v));
 		GameHost.Start();
 	}
 
