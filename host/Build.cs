@@ -57,6 +57,38 @@ static class Build
 		return m;
 	}
 
+	// A prefab held by an inspector field: built once, kept out of the scene.
+	public static GameObject Asset(string name, Action<GameObject> make)
+	{
+		return (GameObject)Engine.BuildAsset(() => { var g = Obj(name); make(g); return g; });
+	}
+
+	// Placeholder skeleton data: skins 0..skins-1, each with an attachment in slots 0-30, and the
+	// animations the code waits on, given as "name:length:event@time,event@time".
+	public static SkeletonDataAsset Skeleton(int skins, params string[] animations)
+	{
+		var asset = new SkeletonDataAsset();
+		for (int k = 0; k < skins; k++)
+		{
+			var skin = new Spine.Skin("skin" + k);
+			for (int slot = 0; slot <= 30; slot++) skin.AddAttachment(slot, "a" + slot, new Spine.Attachment(skin.Name + "/" + slot));
+			asset.data.Skins.Add(skin);
+		}
+		foreach (var a in animations)
+		{
+			var p = a.Split(':');
+			var events = p.Length > 2 ? p[2].Split(',') : new string[0];
+			asset.data.Animations.Add(new Spine.AnimationData
+			{
+				Name = p[0],
+				Duration = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture),
+				Events = Array.ConvertAll(events, e => new System.Collections.Generic.KeyValuePair<float, string>(
+					float.Parse(e.Split('@')[1], System.Globalization.CultureInfo.InvariantCulture), e.Split('@')[0]))
+			});
+		}
+		return asset;
+	}
+
 	public static T[] Many<T>(int n, Func<int, T> make)
 	{
 		var a = new T[n];

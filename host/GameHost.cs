@@ -20,9 +20,17 @@ public static class GameHost
 		Engine.Frame();
 	}
 
-	public static IEnumerable<tk2dUIItem> Buttons()
+	// What a finger can tap: tk2d buttons, and other objects with an enabled 3D collider, which
+	// EasyTouch reports as touched.
+	public static IEnumerable<GameObject> Buttons()
 	{
-		return Engine.AllObjects().Select(g => g.GetComponent<tk2dUIItem>()).Where(b => b != null && b.CanClick);
+		return Engine.AllObjects().Where(g =>
+		{
+			var b = g.GetComponent<tk2dUIItem>();
+			if (b != null) return b.CanClick;
+			var box = g.GetComponent<BoxCollider>();
+			return box != null && box.enabled && g.activeInHierarchy;
+		});
 	}
 
 	public static string Look()
@@ -40,8 +48,11 @@ public static class GameHost
 
 	public static bool Tap(string name, int n = 1)
 	{
-		var b = Buttons().Where(x => x.name == name).Skip(n - 1).FirstOrDefault();
-		return b != null && b.Click();
+		var g = Buttons().Where(x => x.name == name).Skip(n - 1).FirstOrDefault();
+		if (g == null) return false;
+		if (g.GetComponent<tk2dUIItem>() != null) return g.GetComponent<tk2dUIItem>().Click();
+		HedgehogTeam.EasyTouch.EasyTouch.TouchDown(g);
+		return true;
 	}
 
 	// Sends a message to an active object, as an inspector-wired event would; numbers fill the

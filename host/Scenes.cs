@@ -12,6 +12,7 @@ static class Scenes
 		Engine.scenes["LoadingShop"] = () => Loading(1);
 		Engine.scenes["LoadingGamePlay"] = () => Loading(0);
 		Resources.builders["Menu/Setting"] = Setting;
+		GamePlay.Register();
 	}
 
 	static void Menu()

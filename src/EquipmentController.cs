@@ -36,7 +36,7 @@ public class EquipmentController : MonoBehaviour {
     public void ChangeClothesBoy()
     {
         listAttachment.Clear();
-        if (!GameManager.isClotheTTBoy)
+        if (!GameManager.isClotheTTBoy || GameManager.wearBoy[5] == -1)
         {
             if (GameManager.indexItemBoy[0] != -1)
             {
@@ -143,7 +143,7 @@ public class EquipmentController : MonoBehaviour {
     public void ChangeClothesGirl()
     {
         listAttachment.Clear();
-        if (!GameManager.isClotheTTGirl)
+        if (!GameManager.isClotheTTGirl || GameManager.wearGirl[5] == -1)
         {
             if (GameManager.indexItemGirl[0] != -1)
             {

@@ -373,13 +373,15 @@ namespace UnityEngine
 		}
 	}
 
-	// No solver: the body keeps what it is given.
+	// No solver: the body keeps what it is given, and moves along x at its velocity (no gravity,
+	// so nothing rises or falls by itself).
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
 		public bool isKinematic;
 		public void AddForce(Vector2 force) { velocity = velocity + force * Time.frame; }
+		internal void Move() { transform.position = transform.position + new Vector3(velocity.x * Time.deltaTime, 0, 0); }
 	}
 
 	public class Collider2D : Behaviour
@@ -501,7 +503,8 @@ namespace UnityEngine
 			return made;
 		}
 
-		internal static Object BuildAsset(Func<Object> builder)
+		// Builds a prefab or asset: kept out of the scene, never woken, cloned by Instantiate.
+		public static Object BuildAsset(Func<Object> builder)
 		{
 			building++;
 			Object o;
@@ -610,6 +613,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += Time.frame;
 			foreach (var m in Behaviours()) if (m.live && !m.started && !m.destroyed) { m.started = true; Call(m, "Start"); }
+			foreach (var g in Ordered()) if (g.activeInHierarchy) foreach (var rb in g.components.OfType<Rigidbody2D>()) rb.Move();
 			Contacts();
 			foreach (var m in Behaviours()) if (m.live && m.started && !m.destroyed && m.gameObject.activeInHierarchy) Call(m, "Update");
 			foreach (var m in Behaviours())

@@ -36,6 +36,25 @@ static class Play
 		Engine.Frame();
 	}
 
+	// Enters a battle as the loading screen would, past the first battle's tutorial by default.
+	public static UIGamePlayController Battle(int stage, int tutorial = 2)
+	{
+		Start();
+		GameManager.Tutorial = tutorial;
+		GameManager.stage = stage;
+		Load("GamePlay");
+		return Get<UIGamePlayController>();
+	}
+
+	public static EnemyController Enemy(int id, float x)
+	{
+		var e = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Enemy/" + id), new Vector3(x, 0.2f, 0), Quaternion.identity);
+		GameManager.Enemy.Add(e);
+		return e.GetComponent<EnemyController>();
+	}
+
+	public static void Kill(EnemyController e) { e.gethit_damage(999999, 0, 0, 0, false); }
+
 	public static void Wait(float seconds) { Engine.Run(seconds); }
 
 	public static void Tap(string name, int n = 1) { Assert.True(GameHost.Tap(name, n), "no button " + name); }
