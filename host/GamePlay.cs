@@ -126,6 +126,9 @@ static class GamePlay
 		var pet = Add<PetsController>("Pet");
 		pet.Player = player;
 		pet.anim = pet.gameObject.AddComponent<tk2dSpriteAnimator>();
+		var box = pet.gameObject.AddComponent<BoxCollider2D>();
+		box.isTrigger = true;
+		box.size = new Vector2(0.5f, 0.5f);
 		player.Pets = pet;
 		return pet;
 	}

@@ -393,6 +393,7 @@ public class BagController : MonoBehaviour {
 		Increaseatkmagic = 0;
 		Increasearmormagic = 0;
 		Increasedodge = 0 ;
+		IncreaseCrit = 0;
 		lifeSteal = 0;
 		for (int i = 0; i < 4; i++) {
 			ItemJewel [i] = -1;
@@ -465,13 +466,13 @@ public class BagController : MonoBehaviour {
 				crrCrit       = crit + 10  + GameManager.IJewelBoy[6] *2+ GameManager.IJewelBoy[14] * 6;
 			}
 			crrdodge      = dodge + 6 + GameManager.IJewelBoy[7] + GameManager.IJewelBoy[15] * 3;		
-			crratkPhy = crratkPhy + crrarmormagic * IncreaseatkPhy / 100;
-			crratkmagic = crratkmagic + crrarmormagic * Increaseatkmagic / 100;
+			crratkPhy = crratkPhy + crratkPhy * IncreaseatkPhy / 100;
+			crratkmagic = crratkmagic + crratkmagic * Increaseatkmagic / 100;
 			crrarmormagic = crrarmormagic + crrarmormagic * Increasearmormagic / 100;
 			crrarmorPhy = crrarmorPhy + crrarmorPhy * IncreasearmorPhy / 100;
 			crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100);
 			crrHp = crrHp + (int)(crrHp * Increasehp / 100);
-			crrdodge = crrdodge + (int)(crrdodge * Increasehp / 100);
+			crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100);
 			GameManager.HpBoy = crrHp;
 			GameManager.ManaBoy = crrmana;
 			GameManager.AtkPhyBoy  = crratkPhy;
@@ -540,13 +541,13 @@ public class BagController : MonoBehaviour {
 			crrarmormagic = armormagic + (GameManager.lvGirl - 1)*12  + 55+ GameManager.IJewelGirl[5] * 2+ GameManager.IJewelGirl[13] * 6; 
 			crrCrit       = crit + 6  + GameManager.IJewelGirl[6] *2+ GameManager.IJewelGirl[14] * 6; 
 			crrdodge      = dodge + 10 + GameManager.IJewelGirl[7] + GameManager.IJewelGirl[15] * 3;		
-			crratkPhy = crratkPhy + crrarmormagic * IncreaseatkPhy / 100;
-			crratkmagic = crratkmagic + crrarmormagic * Increaseatkmagic / 100;
+			crratkPhy = crratkPhy + crratkPhy * IncreaseatkPhy / 100;
+			crratkmagic = crratkmagic + crratkmagic * Increaseatkmagic / 100;
 			crrarmormagic = crrarmormagic + crrarmormagic * Increasearmormagic / 100;
 			crrarmorPhy = crrarmorPhy + crrarmorPhy * IncreasearmorPhy / 100;
 			crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100);
 			crrHp = crrHp + (int)(crrHp * Increasehp / 100);
-			crrdodge = crrdodge + (int)(crrdodge * Increasehp / 100);
+			crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100);
 			GameManager.HpGirl = crrHp;
 			GameManager.ManaGirl = crrmana;
 			GameManager.AtkPhyGirl  = crratkPhy;

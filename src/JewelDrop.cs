@@ -14,7 +14,7 @@ public class JewelDrop : MonoBehaviour
 
     private string[] namejewelUP = new string[] {"JewelUP1","JewelUP2","JewelUP3","JewelUP4","JewelUP5" };
     private string[] namejewelUPMax = new string[] { "JewelLastUP1", "JewelLastUP2", "JewelLastUP3", "JewelLastUP4", "JewelLastUP5" };
-    private string[] nameJewelCaft = new string[] { "gem_1", "gem_2", "gem_3","gem_4","gem_5","gem_6","gem_7", "gem_8" };
+    private string[] nameJewelCaft = new string[] { "gem_0", "gem_1", "gem_2", "gem_3","gem_4","gem_5","gem_6","gem_7" };
     private string[] nameIJewel = new string[] { "IJewelRed", "IJewelBlue", "IJewelGreen", "IJewelGreen2", "IJewelPurple", "IJewelPurple2" ,"IJewelGray" ,"IJewelGray2"};
     // Start is called before the first frame update
     void Start()

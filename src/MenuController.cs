@@ -19,6 +19,7 @@ public class MenuController : MonoBehaviour
 
         if(System.DateTime.Now.DayOfYear != GameManager._dayYear)
         {
+            GameManager._dayYear = System.DateTime.Now.DayOfYear;
             for (int a = 0; a < GameManager.progressMisionDaily.Length; a++)
             {
                 GameManager.progressMisionDaily[a] = 0;

@@ -380,8 +380,36 @@ public class MenuShopController : MonoBehaviour {
 
     int[] ItemJewel = { -1, -1, -1, -1 };
 
+    // The totals and bonuses are summed afresh for each hero.
+    void ResetInfo()
+    {
+        hp = 0;
+        attackPhy = 0;
+        armorPhy = 0;
+        crit = 0;
+        mana = 0;
+        attackmagic = 0;
+        armormagic = 0;
+        dodge = 0;
+        IncreaseatkPhy = 0;
+        Increasehp = 0;
+        IncreasearmorPhy = 0;
+        Increasemana = 0;
+        Increaseatkmagic = 0;
+        Increasearmormagic = 0;
+        Increasedodge = 0;
+        IncreaseCrit = 0;
+        lifeSteal = 0;
+
+        for (int i = 0; i < 4; i++)
+        {
+            ItemJewel[i] = -1;
+        }
+    }
+
     public void setTextInfoBoyGirl()
     {
+        ResetInfo();
 
         for (int i = 0; i < 6; i++)
         {
@@ -510,13 +538,13 @@ public class MenuShopController : MonoBehaviour {
         }
         crrdodge = dodge + 6 + GameManager.IJewelBoy[7] + GameManager.IJewelBoy[15] * 3;
 
-        crratkPhy = crratkPhy + (crrarmormagic * IncreaseatkPhy) / 100;
-        crratkmagic = crratkmagic + (crrarmormagic * Increaseatkmagic) / 100;
+        crratkPhy = crratkPhy + (crratkPhy * IncreaseatkPhy) / 100;
+        crratkmagic = crratkmagic + (crratkmagic * Increaseatkmagic) / 100;
         crrarmormagic = crrarmormagic + (crrarmormagic * Increasearmormagic) / 100;
         crrarmorPhy = crrarmorPhy + (crrarmorPhy * IncreasearmorPhy) / 100;
         crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100f);
         crrHp = crrHp + (int)(crrHp * Increasehp / 100f);
-        crrdodge = crrdodge + (int)(crrdodge * Increasehp / 100f);
+        crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100f);
 
         GameManager.HpBoy = crrHp;
         GameManager.AtkPhyBoy = crratkPhy;
@@ -528,27 +556,7 @@ public class MenuShopController : MonoBehaviour {
         GameManager.CritBoy = crrCrit;
         GameManager.BonusLifestealBoy = lifeSteal;
 
-        hp = 0;
-        attackPhy = 0;
-        armorPhy = 0;
-        crit = 0;
-        mana = 0;
-        attackmagic = 0;
-        armormagic = 0;
-        dodge = 0;
-        IncreaseatkPhy = 0;
-        Increasehp = 0;
-        IncreasearmorPhy = 0;
-        Increasemana = 0;
-        Increaseatkmagic = 0;
-        Increasearmormagic = 0;
-        Increasedodge = 0;
-        lifeSteal = 0;
-
-        for (int i = 0; i < 4; i++)
-        {
-            ItemJewel[i] = -1;
-        }
+        ResetInfo();
 
         for (int i = 0; i < 6; i++)
         {
@@ -659,13 +667,13 @@ public class MenuShopController : MonoBehaviour {
         crrCrit = crit + 6f + GameManager.IJewelGirl[6] * 2 + GameManager.IJewelGirl[14] * 6;
         crrdodge = dodge + 10 + GameManager.IJewelGirl[7] + GameManager.IJewelGirl[15] * 3;
 
-        crratkPhy = crratkPhy + (crrarmormagic * IncreaseatkPhy) / 100;
-        crratkmagic = crratkmagic + (crrarmormagic * Increaseatkmagic) / 100;
+        crratkPhy = crratkPhy + (crratkPhy * IncreaseatkPhy) / 100;
+        crratkmagic = crratkmagic + (crratkmagic * Increaseatkmagic) / 100;
         crrarmormagic = crrarmormagic + (crrarmormagic * Increasearmormagic) / 100;
         crrarmorPhy = crrarmorPhy + (crrarmorPhy * IncreasearmorPhy) / 100;
         crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100f);
         crrHp = crrHp + (int)(crrHp * Increasehp / 100f);
-        crrdodge = crrdodge + (int)(crrdodge * Increasehp / 100f);
+        crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100f);
 
         GameManager.HpGirl = crrHp;
         GameManager.AtkPhyGirl = crratkPhy;

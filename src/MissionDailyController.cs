@@ -545,7 +545,7 @@ public class MissionDailyController : MonoBehaviour
         if (GameManager.progressMisionDaily[this.idbtn] >= this.maxMission[this.idbtn])
         {
             this.texteshprogressMission.text = this.maxMission[this.idbtn].ToString() + "/" + this.maxMission[this.idbtn].ToString();
-            this.texteshprogressMission.ToString();
+            this.texteshprogressMission.Commit();
             if (GameManager.receiveMisionDaily[this.idbtn] == 0)
             {
                 this.btnReceive.SetActive(true);
@@ -558,7 +558,7 @@ public class MissionDailyController : MonoBehaviour
         else
         {
             this.texteshprogressMission.text = GameManager.progressMisionDaily[this.idbtn].ToString() + "/" + this.maxMission[this.idbtn].ToString();
-            this.texteshprogressMission.ToString();
+            this.texteshprogressMission.Commit();
             this.btnReceive.SetActive(false);
         }
         for (int i = 0; i < this.textMeshNameAllMission.Length; i++)

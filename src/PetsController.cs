@@ -158,13 +158,13 @@ public class PetsController : MonoBehaviour
             }else if (target.gameObject.CompareTag("JewelUp"))
             {
                 AudioController.Instance.SoundTakeItem();
-                GameManager.JewelCraft[target.gameObject.GetComponent<JewelDrop>().type]+=1;
+                GameManager.numberJewelUP[target.gameObject.GetComponent<JewelDrop>().type]+=1;
                 GameManager.ListItemDrop.Remove(target.gameObject);
                 Destroy(target.gameObject);
             }else if (target.gameObject.CompareTag("JewelUpMax"))
             {
                 AudioController.Instance.SoundTakeItem();
-                GameManager.JewelCraft[target.gameObject.GetComponent<JewelDrop>().type]+=1;
+                GameManager.numberJewelUPMax[target.gameObject.GetComponent<JewelDrop>().type]+=1;
                 GameManager.ListItemDrop.Remove(target.gameObject);
                 Destroy(target.gameObject);
             }

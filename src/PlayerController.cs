@@ -1046,7 +1046,7 @@ public class PlayerController : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			randomCrit();
-			AudioController.Instance.SoundBoySkill2();
+			AudioController.Instance.SoundGirlSkill2();
 			GameObject bullet = Instantiate(bulletSkill2Girl);
 			bullet.GetComponent<CompleteAnim>().isCrit = havecrit;
 			bullet.GetComponent<CompleteAnim>().isBoy = 1;
@@ -1092,7 +1092,7 @@ public class PlayerController : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			randomCrit();
-			AudioController.Instance.SoundBoySkill3();
+			AudioController.Instance.SoundGirlSkill3();
 			GameObject blR = Instantiate(bulletSkill3Girl);
 			blR.transform.position = posPlayer + new Vector3(0.6f * i, 0, 0);
 			blR.GetComponent<BulletController>().isright = 0;
@@ -1101,7 +1101,7 @@ public class PlayerController : MonoBehaviour
 			blR.GetComponent<BulletController>().atkPhy = atkPhy;
 			
 			randomCrit();
-			AudioController.Instance.SoundBoySkill3();
+			AudioController.Instance.SoundGirlSkill3();
 			GameObject blL = Instantiate(bulletSkill3Girl);
 			blL.transform.position = posPlayer + new Vector3(-0.6f * i, 0, 0);
 			blL.GetComponent<BulletController>().isright = 1;
@@ -1119,7 +1119,7 @@ public class PlayerController : MonoBehaviour
 		for (int i = 0; i < 15; i++)
 		{
 			randomCrit();
-			AudioController.Instance.SoundBoySkill4();
+			AudioController.Instance.SoundGirlSkill4();
 			GameObject blR = Instantiate(bulletSkill4Girl);
 			blR.GetComponent<CompleteAnim>().isCrit = havecrit;
 			blR.GetComponent<CompleteAnim>().isBoy = 1;
@@ -1495,7 +1495,7 @@ public class PlayerController : MonoBehaviour
 					currentManaMaxPlayer = manaMaxBoy;
 					clipHealth.ClipRect = new Rect(-1 + health / currentHealthMaxPlayer, 0f, 1f, 1f);
 					clipMana.ClipRect = new Rect(-1 + mana / currentManaMaxPlayer, 0f, 1f, 1f);
-					clipTransform.ClipRect = new Rect(-1 + expTransform / 100, 0f, 1f, 1f);
+					clipTransform.ClipRect = new Rect(-1 + expTransform / 200, 0f, 1f, 1f);
 					BGBoy.transform.DOLocalMoveX(0.7f, 1f).SetEase(Ease.Linear);
 					BGBoy.transform.DOScale(1f, 1f).SetEase(Ease.Linear);
 					BGGirl.transform.DOLocalMoveX(3.6f, 1f).SetEase(Ease.Linear);
@@ -1516,7 +1516,7 @@ public class PlayerController : MonoBehaviour
 					currentManaMaxPlayer = manaMaxGirl;
 					clipHealth.ClipRect = new Rect(-1 + health / currentHealthMaxPlayer, 0f, 1f, 1f);
 					clipMana.ClipRect = new Rect(-1 + mana / currentManaMaxPlayer, 0f, 1f, 1f);
-					clipTransform.ClipRect = new Rect(-1 + expTransform / 100, 0f, 1f, 1f);
+					clipTransform.ClipRect = new Rect(-1 + expTransform / 200, 0f, 1f, 1f);
 					BGGirl.transform.DOLocalMoveX(0.7f, 1f).SetEase(Ease.Linear);
 					BGGirl.transform.DOScale(1f, 1f).SetEase(Ease.Linear);
 					BGBoy.transform.DOLocalMoveX(3.6f, 1f).SetEase(Ease.Linear);
@@ -2073,6 +2073,7 @@ public class PlayerController : MonoBehaviour
 				clipExp.ClipRect = new Rect(-1f + (float)GameManager.Exp / GameManager.maxExp[GameManager.lvBoy - 1], 0f, 1f, 1f);
 				SetTextLevelBoyGirl();
 			}
+			else
 			clipExp.ClipRect = new Rect(clipExp.ClipRect.x + (float)EXP / GameManager.maxExp[GameManager.lvBoy - 1], 0f, 1f, 1f);
 		}
 		else

@@ -54,3 +54,22 @@ public class MenuTests
 		Assert.Equal("GamePlay", Engine.sceneName);
 	}
 }
+
+public class DailyResetTests
+{
+	[Fact]
+	public void TheDailyMissionsAreWipedOnceADay()
+	{
+		Play.Start();
+		Assert.Equal(System.DateTime.Now.DayOfYear, GameManager._dayYear);
+		GameManager.progressMisionDaily[0] = 5;
+		GameManager.receiveMisionDaily[0] = 1;
+		Play.Load("Menu");
+		Assert.Equal(5, GameManager.progressMisionDaily[0]);
+		Assert.Equal(1, GameManager.receiveMisionDaily[0]);
+		GameManager._dayYear = 0;
+		Play.Load("Menu");
+		Assert.Equal(0, GameManager.progressMisionDaily[0]);
+		Assert.Equal(0, GameManager.receiveMisionDaily[0]);
+	}
+}
