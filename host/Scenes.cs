@@ -13,6 +13,7 @@ static class Scenes
 		Engine.scenes["LoadingGamePlay"] = () => Loading(0);
 		Resources.builders["Menu/Setting"] = Setting;
 		GamePlay.Register();
+		MenuShop.Register();
 	}
 
 	static void Menu()
