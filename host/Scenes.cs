@@ -14,6 +14,7 @@ static class Scenes
 		Resources.builders["Menu/Setting"] = Setting;
 		GamePlay.Register();
 		MenuShop.Register();
+		SelectStage.Register();
 	}
 
 	static void Menu()

@@ -82,6 +82,7 @@ public class Background : MonoBehaviour {
     };
     private void Start()
     {
+        idMap = GameManager.idMap;
         InstanceStage();
     }
     void InstanceStage()
