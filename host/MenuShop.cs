@@ -51,8 +51,7 @@ static class MenuShop
 		m.pointRed = Obj("pointRed", g.transform);
 		m.pointRed.AddComponent<tk2dSprite>();
 		m.pointRed.AddComponent<PointRed>();
-		m.bag = Obj("bag", g.transform);
-		m.bag.SetActive(false);
+		m.bag = Bag.Make(m);
 		Fill(m);
 	}
 

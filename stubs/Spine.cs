@@ -25,12 +25,17 @@ namespace Spine
 	public class Skin
 	{
 		public string Name;
-		readonly List<KeyValuePair<int, Attachment>> attachments = new List<KeyValuePair<int, Attachment>>();
+		// (slot, name) -> attachment: adding under the same key replaces it.
+		readonly List<KeyValuePair<(int, string), Attachment>> attachments = new List<KeyValuePair<(int, string), Attachment>>();
 		public Skin(string name) { Name = name; }
-		public void AddAttachment(int slotIndex, string name, Attachment attachment) { attachments.Add(new KeyValuePair<int, Attachment>(slotIndex, attachment)); }
+		public void AddAttachment(int slotIndex, string name, Attachment attachment)
+		{
+			attachments.RemoveAll(a => a.Key == (slotIndex, name));
+			attachments.Add(new KeyValuePair<(int, string), Attachment>((slotIndex, name), attachment));
+		}
 		public void FindAttachmentsForSlot(int slotIndex, List<Attachment> found)
 		{
-			foreach (var a in attachments) if (a.Key == slotIndex) found.Add(a.Value);
+			foreach (var a in attachments) if (a.Key.Item1 == slotIndex) found.Add(a.Value);
 		}
 		public override string ToString() { return Name; }
 	}
