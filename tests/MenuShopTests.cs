@@ -178,4 +178,28 @@ public class MenuShopTests
 		m = Enter(5);
 		Assert.Equal(m.Map1.position.x, Play.Get<TutorialController>().transform.position.x);
 	}
+
+	[Fact]
+	public void EnteringSumsEachHerosOwnItemsJewelsAndPet()
+	{
+		var menu = Enter();
+		menu.AddItemToList(4, 0, 0);
+		menu.AddItemToList(3, 5, 1);
+		menu.AddPet(3);
+		menu.AddPet(1);
+		var necklace = DataController.ItemBags[0];
+		necklace.Information.jewel1 = 2;
+		necklace.Information.jewel2 = 3;
+		GameManager.indexItemBoy[4] = necklace.ItemID;
+		GameManager.indexItemGirl[3] = DataController.ItemBags[1].ItemID;
+		GameManager.indexItemBoy[6] = DataController.PetBags[0].petID;
+		GameManager.indexItemGirl[6] = DataController.PetBags[1].petID;
+		Play.Load("MenuShop");
+		var expected = (161, 54, 11, 11f, 206, 10, 86f, 4370f);
+		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
+			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl));
+		Play.Get<MenuShopController>().setTextInfoBoyGirl();
+		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
+			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl));
+	}
 }
