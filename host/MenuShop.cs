@@ -14,7 +14,13 @@ static class MenuShop
 		Resources.builders["MenuShop/SystemGift"] = Gift;
 		Resources.builders["MenuShop/SystemVIP"] = () => Special("SystemVIP", 6);
 		Resources.builders["Tutorial"] = Tutorial;
-		Resources.builders["Notifice"] = () => { var g = Obj("Notifice"); Fill(g.AddComponent<NotificeController>()); return g; };
+		Resources.builders["Notifice"] = () =>
+		{
+			var g = Obj("Notifice");
+			g.AddComponent<tk2dSlicedSprite>();
+			Fill(g.AddComponent<NotificeController>());
+			return g;
+		};
 	}
 
 	static void Scene()
@@ -96,7 +102,7 @@ static class MenuShop
 		return g;
 	}
 
-	// A pack or VIP board (ShopSpecialController): buy, restore and close.
+	// A pack board (ShopSpecialController) with its buy button; the VIP board can also restore and close.
 	public static GameObject Special(string name, int type)
 	{
 		var g = Obj(name);
@@ -104,6 +110,7 @@ static class MenuShop
 		s.typeBoard = type;
 		Fill(s);
 		Button("Buy", s.board.transform, g, "OnclickBuy");
+		if (type < 6) return g;
 		Button("Restore", s.board.transform, g, "RestorePurrchase");
 		Button("Close", s.board.transform, g, "OnclickClose");
 		return g;

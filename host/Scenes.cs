@@ -15,6 +15,7 @@ static class Scenes
 		GamePlay.Register();
 		MenuShop.Register();
 		SelectStage.Register();
+		Shops.Register();
 	}
 
 	static void Menu()

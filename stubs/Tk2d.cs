@@ -103,9 +103,23 @@ public class tk2dUIItem : MonoBehaviour
 	}
 }
 
+// A change of Value sends the scroll message to its target.
 public class tk2dUIScrollbar : MonoBehaviour
 {
-	public float Value;
+	[SerializeField] float value;
+	public GameObject SendMessageTarget;
+	public string SendMessageOnScrollMethodName = "";
+	public float Value
+	{
+		get { return value; }
+		set
+		{
+			float v = Mathf.Clamp(value, 0f, 1f);
+			if (v == this.value) return;
+			this.value = v;
+			if (SendMessageTarget != null) Engine.Send(SendMessageTarget, SendMessageOnScrollMethodName, this);
+		}
+	}
 }
 
 public class tk2dCamera : MonoBehaviour
