@@ -26,6 +26,13 @@ static class GamePlay
 		Resources.builders["SystemWin"] = Win;
 		Resources.builders["SystemLose"] = Lose;
 		Resources.builders["TutoGamePlay"] = Tutorial;
+		Resources.builders["PetAttack"] = PetAttack;
+		Resources.builders["Trap/WarningTrap"] = () => { var g = Obj("WarningTrap"); g.AddComponent<WarningTrap>(); return g; };
+		for (int t = 0; t < 5; t++)
+		{
+			int n = t;
+			Resources.builders["Trap/Trap" + (n + 1)] = () => Trap(n);
+		}
 	}
 
 	public static SkeletonDataAsset Hero()
@@ -57,7 +64,7 @@ static class GamePlay
 		skillMap.GetComponent<tk2dUIItem>().sendMessageTarget = skillMap.gameObject;
 		skillMap._UIGamePlay = c;
 		Fill(skillMap);
-		Obj("XJ", ui.transform).AddComponent<XJController>();
+		Obj("XJ", ui.transform).AddComponent<XJController>().transform.localPosition = new Vector3(0, 0.2f, 0);
 		Fill(c);
 	}
 
@@ -68,6 +75,7 @@ static class GamePlay
 		p.rigi = g.AddComponent<Rigidbody2D>();
 		var box = g.AddComponent<BoxCollider2D>();
 		box.size = new Vector2(0.8f, 0.4f);
+		box.offset = new Vector2(0, 0.1f);
 		g.AddComponent<SkeletonGhost>();
 		for (int t = 0; t < 2; t++)
 		{
@@ -108,13 +116,15 @@ static class GamePlay
 		p.combo.gameObject.SetActive(false);
 		p.bloodNormal = Blood("BloodNormal");
 		p.tmC = Blood("CoinText");
-		p.bulletGirl = Asset("BulletGirl", b =>
-		{
-			b.AddComponent<tk2dSprite>();
-			b.AddComponent<BoxCollider2D>().isTrigger = true;
-			b.AddComponent<Rigidbody2D>();
-			b.AddComponent<BulletController>().EffectbulletHero = Asset("EffectBulletHero", e => { });
-		});
+		p.bulletGirl = Bullet("BulletGirl", 0);
+		p.bulletSkill1Girl = Bullet("BulletSkill1Girl", 6);
+		p.bulletSkill2Girl = Blast("BulletSkill2Girl", 7, null);
+		p.bulletSkill3Girl = Bullet("BulletSkill3Girl", 1);
+		p.bulletSkill4Girl = Blast("BulletSkill4Girl", 7, null);
+		p.bulletSkill1Boy = Blast("BulletSkill1Boy", 0, "EffSkill1Boy");
+		p.bulletSkill2Boy = Blast("BulletSkill2Boy", 6, null);
+		p.bulletSkill3Boy = Blast("BulletSkill3Boy", 9, "EffSkill3Boy");
+		p.bulletSkill4Boy = Bullet("BulletSkill4Boy", 1);
 		Fill(p);
 		p.posDojump.localPosition = new Vector3(0, 4, 0);
 		ui.PetS = Pet(p).transform;
@@ -133,6 +143,75 @@ static class GamePlay
 		return pet;
 	}
 
+	// A hero's bullet (BulletController of that type) with its impact effect.
+	static GameObject Bullet(string name, int type)
+	{
+		return Asset(name, b =>
+		{
+			b.AddComponent<tk2dSprite>();
+			b.AddComponent<BoxCollider2D>().isTrigger = true;
+			b.AddComponent<Rigidbody2D>().gravityScale = 0;
+			var bc = b.AddComponent<BulletController>();
+			bc.type = type;
+			bc.EffectbulletHero = Asset("EffectBulletHero", e => { });
+		});
+	}
+
+	// A skill blast (CompleteAnim of that type): a tk2d clip that raises its event, or for type 6
+	// a Spine animation raising "attack", either enabling the blast's collider; it goes when done.
+	static GameObject Blast(string name, int type, string clip)
+	{
+		return Asset(name, b =>
+		{
+			var c = b.AddComponent<CompleteAnim>();
+			c.type = type;
+			var box = b.AddComponent<BoxCollider2D>();
+			box.isTrigger = true;
+			box.size = new Vector2(1.5f, 1.5f);
+			box.enabled = type == 7;
+			if (type == 6)
+			{
+				c.skeleAnim = b.AddComponent<SkeletonAnimation>();
+				c.skeleAnim.skeletonDataAsset = Skeleton(0, "skill:0.6:attack@0.2");
+				c.skeleAnim.startingAnimation = "skill";
+				return;
+			}
+			c.anim = b.AddComponent<tk2dSpriteAnimator>();
+			c.anim.defaultClip = clip ?? name;
+			c.anim.clips = new[] { new tk2dSpriteAnimationClip { name = c.anim.defaultClip, length = 0.6f, eventFrames = clip == null ? new int[0] : new[] { 3 } } };
+		});
+	}
+
+	static Object PetAttack()
+	{
+		var g = Obj("PetAttack");
+		var s = g.AddComponent<SkeletonAnimation>();
+		s.skeletonDataAsset = Skeleton(0, "attack:0.5:attack@0.25", "run:0.5", "idle:1");
+		g.AddComponent<PetAtttackController>();
+		return g;
+	}
+
+	// Trap1 runs at the player; the others strike with their animation's "attack" and are gone.
+	static Object Trap(int type)
+	{
+		var g = Obj("Trap" + (type + 1));
+		var t = g.AddComponent<TrapController>();
+		t.typeTrap = type;
+		t.skeletonTrap = g.AddComponent<SkeletonAnimation>();
+		t.skeletonTrap.skeletonDataAsset = Skeleton(0, "attack:1:attack@0.5");
+		var box = g.AddComponent<BoxCollider2D>();
+		box.isTrigger = true;
+		box.size = new Vector2(1, 1);
+		box.offset = new Vector2(0, 0.5f);
+		if (type == 0) g.AddComponent<Rigidbody2D>().gravityScale = 0;
+		else
+		{
+			t.skeletonTrap.startingAnimation = "attack";
+			box.enabled = false;
+		}
+		return g;
+	}
+
 	public static GameObject Blood(string name)
 	{
 		return Asset(name, b => b.AddComponent<TextmeshBlood>().textMeshBlood = b.AddComponent<tk2dTextMesh>());
@@ -146,7 +225,7 @@ static class GamePlay
 		map.pointStart.localPosition = new Vector3(-3, 0.2f, 0);
 		map.pointEnd = Obj("pointEnd", g.transform).transform;
 		map.pointEnd.localPosition = new Vector3(8, 0.2f, 0);
-		map._Ground = Ledge<BoxCollider2D>("Ground", g, "Ground", -5, 15);
+		map._Ground = Ledge<BoxCollider2D>("Ground", g, "Ground", -5.5f, 16.5f);
 		map._Left = new[] { Ledge<EdgeCollider2D>("Left", g, "Left", -5, 2) };
 		map._Right = new[] { Ledge<EdgeCollider2D>("Right", g, "Right", 8, 2) };
 		map._Direction = new[] { Ledge<EdgeCollider2D>("Direction", g, "Platform", 2, 2) };

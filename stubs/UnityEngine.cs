@@ -373,15 +373,36 @@ namespace UnityEngine
 		}
 	}
 
-	// No solver: the body keeps what it is given, and moves along x at its velocity (no gravity,
-	// so nothing rises or falls by itself).
+	// No solver: a body moves at its velocity, falls by its gravity scale (unless kinematic) and
+	// comes to rest on top of the static ground of the layer "Platform" it falls onto. That is all
+	// the game's jumps, bounces and landings need.
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1f;
 		public bool isKinematic;
 		public void AddForce(Vector2 force) { velocity = velocity + force * Time.frame; }
-		internal void Move() { transform.position = transform.position + new Vector3(velocity.x * Time.deltaTime, 0, 0); }
+
+		internal void Move()
+		{
+			float dt = Time.deltaTime;
+			if (!isKinematic) velocity.y -= 9.81f * gravityScale * dt;
+			transform.position = transform.position + new Vector3(velocity.x * dt, velocity.y * dt, 0);
+			if (isKinematic || velocity.y > 0) return;
+			var own = gameObject.GetComponent<Collider2D>();
+			if (own == null || !own.enabled || own.isTrigger) return;
+			int platform = LayerMask.NameToLayer("Platform");
+			foreach (var c in Engine.Colliders())
+			{
+				if (c.isTrigger || c.gameObject.layer != platform || c.GetComponent<Rigidbody2D>() != null) continue;
+				Rect a = own.Box(), b = c.Box();
+				float top = b.y + b.height, fallen = -velocity.y * dt + 0.01f;
+				if (a.x > b.x + b.width || b.x > a.x + a.width || a.y > top || a.y < top - fallen) continue;
+				transform.position = transform.position + new Vector3(0, top - a.y, 0);
+				velocity.y = 0;
+				return;
+			}
+		}
 	}
 
 	public class Collider2D : Behaviour

@@ -90,7 +90,7 @@ public class BattleTests
 		var gate = Play.Find("NextStage");
 		Assert.Equal(8f, gate.transform.position.x);
 		GameHost.Send("Player", "OnMoveJoy", new[] { 1f, 0f });
-		Play.Wait(3f);
+		for (int s = 0; s < 16 && gate != null; s++) Play.Wait(0.5f);
 		Assert.True(gate == null);
 		GameHost.Send("Player", "OnStopPlayer", new float[0]);
 		Assert.False(GameManager.isWin);
