@@ -124,7 +124,7 @@ static class GamePlay
 		p.bulletSkill1Boy = Blast("BulletSkill1Boy", 0, "EffSkill1Boy");
 		p.bulletSkill2Boy = Blast("BulletSkill2Boy", 6, null);
 		p.bulletSkill3Boy = Blast("BulletSkill3Boy", 9, "EffSkill3Boy");
-		p.bulletSkill4Boy = Bullet("BulletSkill4Boy", 1);
+		p.bulletSkill4Boy = Bullet("BulletSkill4Boy", 4);
 		Fill(p);
 		p.posDojump.localPosition = new Vector3(0, 4, 0);
 		ui.PetS = Pet(p).transform;

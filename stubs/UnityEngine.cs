@@ -683,10 +683,13 @@ namespace UnityEngine
 					if (a.gameObject == b.gameObject) continue;
 					var ra = a.Box(); var rb = b.Box();
 					if (ra.x > rb.x + rb.width || rb.x > ra.x + ra.width || ra.y > rb.y + rb.height || rb.y > ra.y + ra.height) continue;
+					// A pair whose trigger state changes (a landed pickup) makes a new contact.
+					bool trigger = a.isTrigger || b.isTrigger;
 					long key = ((long)Math.Min(a.GetInstanceID(), b.GetInstanceID()) << 32) | (uint)Math.Max(a.GetInstanceID(), b.GetInstanceID());
+					if (trigger) key = ~key;
 					now.Add(key);
 					if (touching.Contains(key)) continue;
-					if (a.isTrigger || b.isTrigger)
+					if (trigger)
 					{
 						Notify(a.gameObject, "OnTriggerEnter2D", b);
 						Notify(b.gameObject, "OnTriggerEnter2D", a);

@@ -68,7 +68,7 @@ public class BattleTests
 	[Fact]
 	public void AfterASwapTheGirlShoots()
 	{
-		var ui = Play.Battle(0);
+		var ui = Play.Battle(0, 0);
 		Play.Tap("BGGirl");
 		Play.Wait(3.5f);
 		Play.Tap("Attack");
