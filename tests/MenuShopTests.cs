@@ -202,4 +202,22 @@ public class MenuShopTests
 		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
 			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl));
 	}
+
+	[Fact]
+	public void TheSecondTutorialStepBuysTheArmorInTheRefreshShop()
+	{
+		Enter(1);
+		Play.Tap("Hand");
+		Play.Wait(0.3f);
+		Assert.NotNull(Play.Get<SystemItemRefreshController>());
+		Play.Tap("Hand");
+		Play.Wait(0.05f);
+		Assert.Equal(2, GameManager.Tutorial);
+		var armor = DataController.ItemBags.Single();
+		Assert.Equal((2, 0, 0), (armor.typeOfItem, armor.levelID, armor.typeCha));
+		Play.Tap("Hand");
+		Play.Wait(0.3f);
+		Assert.Null(Play.Get<SystemItemRefreshController>());
+		Assert.Equal(Play.Get<MenuShopController>().btnBag.position.x, Play.Get<TutorialController>().transform.position.x);
+	}
 }
