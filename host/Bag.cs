@@ -60,12 +60,7 @@ static class Bag
 		return Asset(name, g =>
 		{
 			if (tag != null) g.tag = tag;
-			g.AddComponent<BoxCollider>();
-			g.AddComponent<tk2dSprite>();
-			var item = g.AddComponent<tk2dUIItem>();
-			item.sendMessageTarget = g;
-			item.SendMessageOnClickMethodName = method;
-			Fill(g.AddComponent<T>());
+			Build.Icon<T>(g, method);
 		});
 	}
 

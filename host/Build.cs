@@ -37,6 +37,17 @@ static class Build
 		return Button(name, parent, target, method).gameObject.AddComponent<T>();
 	}
 
+	// A clickable icon: a button on itself that sends its own message to its script T.
+	public static void Icon<T>(GameObject g, string method) where T : MonoBehaviour
+	{
+		g.AddComponent<BoxCollider>();
+		g.AddComponent<tk2dSprite>();
+		var item = g.AddComponent<tk2dUIItem>();
+		item.sendMessageTarget = g;
+		item.SendMessageOnClickMethodName = method;
+		Fill(g.AddComponent<T>());
+	}
+
 	// Fills the fields the game only draws through, left empty by the builder, with blank children
 	// named after the field: tk2d sprites and texts, skeletons, colliders, audio, plain objects.
 	public static T Fill<T>(T m) where T : Component

@@ -149,17 +149,6 @@ static class Shops
 		return g;
 	}
 
-	// A clickable icon: a button on itself that sends its own message.
-	static void Icon<T>(GameObject g, string method) where T : MonoBehaviour
-	{
-		g.AddComponent<BoxCollider>();
-		g.AddComponent<tk2dSprite>();
-		var item = g.AddComponent<tk2dUIItem>();
-		item.sendMessageTarget = g;
-		item.SendMessageOnClickMethodName = method;
-		Fill(g.AddComponent<T>());
-	}
-
 	static Object Success()
 	{
 		var g = Obj("DialogSuccess");
