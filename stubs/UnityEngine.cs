@@ -64,6 +64,7 @@ namespace UnityEngine
 		internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal IEnumerator root;
 		internal float wakeAt = -1f;
+		internal int wakeFrame;
 		internal bool done;
 	}
 
@@ -472,6 +473,7 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 		static int building;
 		static string pendingScene;
+		static int frames;
 		static HashSet<long> touching = new HashSet<long>();
 		public static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		public static string sceneName = "";
@@ -607,10 +609,11 @@ namespace UnityEngine
 				var it = c.stack.Peek();
 				if (!it.MoveNext()) { c.stack.Pop(); continue; }
 				var y = it.Current;
-				if (y is WaitForSeconds w) { c.wakeAt = Time.time + w.seconds; return; }
+				if (y is WaitForSeconds w) { c.wakeAt = Time.time + w.seconds; c.wakeFrame = 0; return; }
 				if (y is IEnumerator inner) { c.stack.Push(inner); continue; }
-				if (y is Coroutine) { c.wakeAt = Time.time; return; }
-				c.wakeAt = Time.time + 1e-6f;
+				// null (or anything else) waits for the next frame, paused or not.
+				c.wakeAt = Time.time;
+				c.wakeFrame = frames + 1;
 				return;
 			}
 			c.done = true;
@@ -631,6 +634,7 @@ namespace UnityEngine
 		// and scene loading at the end of the frame.
 		public static void Frame()
 		{
+			frames++;
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += Time.frame;
 			foreach (var m in Behaviours()) if (m.live && !m.started && !m.destroyed) { m.started = true; Call(m, "Start"); }
@@ -640,7 +644,7 @@ namespace UnityEngine
 			foreach (var m in Behaviours())
 			{
 				foreach (var c in m.coroutines.ToList())
-					if (!c.done && c.wakeAt <= Time.time && m.live) Step(m, c);
+					if (!c.done && c.wakeAt <= Time.time && c.wakeFrame <= frames && m.live) Step(m, c);
 				m.coroutines.RemoveAll(c => c.done);
 				if (m.destroyed) continue;
 				foreach (var inv in m.invokes.ToList())
