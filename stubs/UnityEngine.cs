@@ -384,7 +384,7 @@ namespace UnityEngine
 		public bool isKinematic;
 		public void AddForce(Vector2 force) { velocity = velocity + force * Time.frame; }
 
-		internal void Move()
+		internal void Move(List<Collider2D> colliders)
 		{
 			float dt = Time.deltaTime;
 			if (!isKinematic) velocity.y -= 9.81f * gravityScale * dt;
@@ -393,7 +393,7 @@ namespace UnityEngine
 			var own = gameObject.GetComponent<Collider2D>();
 			if (own == null || !own.enabled || own.isTrigger) return;
 			int platform = LayerMask.NameToLayer("Platform");
-			foreach (var c in Engine.Colliders())
+			foreach (var c in colliders)
 			{
 				if (c.isTrigger || c.gameObject.layer != platform || c.GetComponent<Rigidbody2D>() != null) continue;
 				Rect a = own.Box(), b = c.Box();
@@ -638,7 +638,8 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += Time.frame;
 			foreach (var m in Behaviours()) if (m.live && !m.started && !m.destroyed) { m.started = true; Call(m, "Start"); }
-			foreach (var g in Ordered()) if (g.activeInHierarchy) foreach (var rb in g.components.OfType<Rigidbody2D>()) rb.Move();
+			var colliders = Colliders().ToList();
+			foreach (var g in Ordered()) if (g.activeInHierarchy) foreach (var rb in g.components.OfType<Rigidbody2D>()) rb.Move(colliders);
 			Contacts();
 			foreach (var m in Behaviours()) if (m.live && m.started && !m.destroyed && m.gameObject.activeInHierarchy) Call(m, "Update");
 			foreach (var m in Behaviours())
