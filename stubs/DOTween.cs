@@ -96,7 +96,8 @@ namespace DG.Tweening
 
 		internal static void Update()
 		{
-			foreach (var t in running.ToList()) if (!t.Tick()) running.Remove(t);
+			// A tween whose callback throws is logged and dropped.
+			foreach (var t in running.ToList()) if (!Engine.Guard("tween", () => { if (!t.Tick()) running.Remove(t); })) running.Remove(t);
 		}
 
 		internal static void Clear() { running.Clear(); }

@@ -484,6 +484,7 @@ namespace UnityEngine
 			roots.Clear();
 			doomed.Clear();
 			touching.Clear();
+			errors.Clear();
 			Resources.loaded.Clear();
 			pendingScene = null;
 			sceneName = "";
@@ -590,9 +591,22 @@ namespace UnityEngine
 			var ps = mi.GetParameters();
 			var a = new object[ps.Length];
 			for (int i = 0; i < ps.Length && i < args.Length; i++) a[i] = args[i];
-			try { mi.Invoke(m, a); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			Guard(m.GetType().Name + "." + name, () => mi.Invoke(m, a));
 			return true;
+		}
+
+		// As Unity does, a script's exception is logged and the frame goes on with the other scripts.
+		public static readonly List<string> errors = new List<string>();
+		internal static bool Guard(string where, Action action)
+		{
+			try { action(); return true; }
+			catch (Exception e)
+			{
+				var inner = e is TargetInvocationException t ? t.InnerException : e;
+				errors.Add("error: " + where + ": " + inner);
+				Console.WriteLine(errors[errors.Count - 1]);
+				return false;
+			}
 		}
 
 		// Sends a message to every behaviour of the object that has the method, as SendMessage does.
@@ -645,7 +659,7 @@ namespace UnityEngine
 			foreach (var m in Behaviours())
 			{
 				foreach (var c in m.coroutines.ToList())
-					if (!c.done && c.wakeAt <= Time.time && c.wakeFrame <= frames && m.live) Step(m, c);
+					if (!c.done && c.wakeAt <= Time.time && c.wakeFrame <= frames && m.live) c.done = !Guard(m.GetType().Name + " coroutine", () => Step(m, c)) || c.done;
 				m.coroutines.RemoveAll(c => c.done);
 				if (m.destroyed) continue;
 				foreach (var inv in m.invokes.ToList())

@@ -27,13 +27,18 @@ static class Play
 	{
 		foreach (var (f, v) in fresh) f.SetValue(null, Copy(v));
 		GameHost.Start();
+		NoError();
 	}
+
+	// The engine logs a script's exception and goes on, as Unity does; a test fails on any.
+	public static void NoError() { Assert.Empty(Engine.errors); }
 
 	public static void Load(string scene)
 	{
 		Engine.LoadScene(scene);
 		Engine.Frame();
 		Engine.Frame();
+		NoError();
 	}
 
 	// Enters a battle as the loading screen would, past the first battle's tutorial by default.
@@ -55,9 +60,9 @@ static class Play
 
 	public static void Kill(EnemyController e) { e.gethit_damage(999999, 0, 0, 0, false); }
 
-	public static void Wait(float seconds) { Engine.Run(seconds); }
+	public static void Wait(float seconds) { Engine.Run(seconds); NoError(); }
 
-	public static void Tap(string name, int n = 1) { Assert.True(GameHost.Tap(name, n), "no button " + name); }
+	public static void Tap(string name, int n = 1) { Assert.True(GameHost.Tap(name, n), "no button " + name); NoError(); }
 
 	public static GameObject Find(string name) { return Engine.AllObjects().FirstOrDefault(g => g.name == name); }
 
