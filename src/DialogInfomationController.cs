@@ -621,7 +621,7 @@ public class DialogInfomationController : MonoBehaviour {
 	}
 	private void OnclickSell() {
 		AudioController.Instance.SoundButtonAll();
-		GameManager.totalCoin += priceSell;
+		GameManager.totalCoin += priceSellTrust * levelUpgrade;
 		DataController.ItemBags.Remove(Items);
 		Destroy(IconItem);
 		systemBag.SortLayer();

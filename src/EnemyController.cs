@@ -207,7 +207,6 @@ public class EnemyController : MonoBehaviour
     {
         isDie = true;
         CancelInvoke("Poisonrun");
-        GameManager.Enemy.Remove(gameObject);
         GameManager.countEnemy++;
         for (int i = 10; i < 15; i++)
         {
@@ -263,14 +262,22 @@ public class EnemyController : MonoBehaviour
             EnemyKilled(this, EventArgs.Empty);
         }
         SetAnim("die", false);
-        Destroy(gameObject, 0.5f);
+        Invoke("Gone", 0.5f);
+    }
+
+    // A dead enemy stays listed until it is destroyed: the callers loop over GameManager.Enemy.
+    void Gone()
+    {
+        GameManager.Enemy.Remove(gameObject);
+        Destroy(gameObject);
     }
 
     void Drop()
     {
         GameObject coin = Instantiate(coinDrop, transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
         coin.GetComponent<CoinDrop>().numberCoin = numberCoin;
-        if (UnityEngine.Random.Range(0, 100) < 10)
+        // The tutorial battle's first kill drops the girl's item the tutorial goes on with.
+        if (GameManager.Tutorial < 2 ? GameManager.countEnemy == 1 : UnityEngine.Random.Range(0, 100) < 10)
         {
             Instantiate(itemDrop, transform.position + new Vector3(0, 0.5f, 0), Quaternion.identity);
         }

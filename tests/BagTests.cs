@@ -93,13 +93,21 @@ public class BagTests
 	}
 
 	[Fact]
-	public void SellingGivesItsPrice()
+	public void SellingGivesTheShownPriceAtEachLevel()
 	{
-		var bag = Open(new[] { It(1, 0, 0) });
+		var bag = Open(new[] { It(1, 0, 0), It(1, 0, 0) });
 		Play.Tap("Item");
 		Play.Tap("Sell");
 		Play.Wait(0.05f);
 		Assert.Equal(21250, GameManager.totalCoin);
+		Play.Tap("Item");
+		Play.Tap("Upgrade");
+		Play.Wait(0.05f);
+		Assert.Equal("2500", Text("textMeshPriceSell"));
+		int coins = GameManager.totalCoin;
+		Play.Tap("Sell");
+		Play.Wait(0.05f);
+		Assert.Equal(coins + 2500, GameManager.totalCoin);
 		Assert.Empty(DataController.ItemBags);
 	}
 

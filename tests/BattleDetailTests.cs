@@ -251,7 +251,7 @@ public class BattleDetailTests
 		Assert.All(GameManager.Enemy, e => Assert.Equal(18, e.GetComponent<EnemyController>().id));
 		Play.Kill(GameManager.Enemy[0].GetComponent<EnemyController>());
 		Assert.False(GameManager.isNextOK);
-		Play.Kill(GameManager.Enemy.First(e => e.GetComponent<EnemyController>().id == 18).GetComponent<EnemyController>());
+		Play.Kill(GameManager.Enemy[1].GetComponent<EnemyController>());
 		Assert.True(GameManager.isNextOK);
 		Play.Wait(2.1f);
 		Play.Get<PlayerController>().transform.position = Play.Find("NextStage").transform.position;

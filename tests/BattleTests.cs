@@ -7,6 +7,8 @@ public class BattleTests
 {
 	static PlayerController Player() { return Play.Get<PlayerController>(); }
 	static string Anim() { return Player().skeletonAnimationHead.AnimationName; }
+	// An enemy held still, so that its own attacks can't knock the hero down (a 3% roll) mid-test.
+	static EnemyController Still(int id, float x) { var e = Play.Enemy(id, x); e.enabled = false; return e; }
 	static void KillAll() { foreach (var e in GameManager.Enemy.ToArray()) Play.Kill(e.GetComponent<EnemyController>()); }
 
 	[Fact]
@@ -53,9 +55,9 @@ public class BattleTests
 	public void TheBoysSwordHitsOnlyEnemiesInReach()
 	{
 		Play.Battle(0);
-		var near = Play.Enemy(14, -2);
-		var far = Play.Enemy(14, 3);
-		var behind = Play.Enemy(14, -4);
+		var near = Still(14, -2);
+		var far = Still(14, 3);
+		var behind = Still(14, -4);
 		Play.Wait(0.05f);
 		float hp = near.hp;
 		Play.Tap("Attack");
@@ -63,6 +65,22 @@ public class BattleTests
 		Assert.True(near.hp < hp);
 		Assert.Equal(hp, far.hp);
 		Assert.Equal(hp, behind.hp);
+	}
+
+	[Fact]
+	public void ASwordKillLeavesTheDeadListedUntilItIsGone()
+	{
+		Play.Battle(0);
+		var behind = Still(14, -4);
+		var ahead = Still(14, -2);
+		Play.Wait(0.05f);
+		ahead.hp = 1;
+		Play.Tap("Attack");
+		Play.Wait(0.3f);
+		Assert.Equal(1, GameManager.countEnemy);
+		Assert.Equal(new[] { behind.gameObject, ahead.gameObject }, GameManager.Enemy);
+		Play.Wait(0.5f);
+		Assert.Equal(new[] { behind.gameObject }, GameManager.Enemy);
 	}
 
 	[Fact]

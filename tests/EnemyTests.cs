@@ -15,7 +15,6 @@ public class EnemyTests
 		for (int i = 0; i < 100 && e != null; i++) e.gethit_damage(200, 50, 0, 0, false);
 		e.gethit_damage(200, 50, 0, 0, false);
 		Assert.Equal(1, killed);
-		Assert.DoesNotContain(e.gameObject, GameManager.Enemy);
 		Assert.Equal(1, GameManager.countEnemy);
 		Assert.Equal(new[] { 1, 1, 1, 1, 1 }, GameManager.progressMision.Skip(10).Take(5));
 		Assert.Equal(0, GameManager.progressMision[24]);
@@ -24,6 +23,18 @@ public class EnemyTests
 		Assert.Equal(e.numberCoin, Engine.AllObjects().Single(g => g.CompareTag("Gold")).GetComponent<CoinDrop>().numberCoin);
 		Play.Wait(0.6f);
 		Assert.True(e == null);
+		Assert.Empty(GameManager.Enemy);
+	}
+
+	[Fact]
+	public void TheTutorialBattlesFirstKillDropsTheGirlsItemOnce()
+	{
+		Play.Battle(0, 1);
+		Play.Kill(Play.Enemy(0, 2));
+		Play.Kill(Play.Enemy(0, 4));
+		Play.Wait(0.1f);
+		var item = Assert.Single(DataController.ItemBags);
+		Assert.Equal((0, 0, 1), (item.typeOfItem, item.levelID, item.typeCha));
 	}
 
 	[Fact]
