@@ -11,6 +11,7 @@ static class Build
 	{
 		var g = new GameObject(name);
 		if (parent != null) g.transform.parent = parent;
+		g.transform.localPosition = Vector3.zero;
 		if (tag != null) g.tag = tag;
 		return g;
 	}

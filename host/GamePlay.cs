@@ -49,7 +49,7 @@ static class GamePlay
 		c._Player = player.transform;
 		c.tk2Camera = Many(4, i =>
 		{
-			var cam = Add<tk2dCamera>("Camera" + i);
+			var cam = Add<Camera>("Camera" + i).gameObject.AddComponent<tk2dCamera>();
 			var follow = cam.gameObject.AddComponent<CameraFollow>();
 			follow.Player = player.gameObject;
 			follow.type = i;

@@ -26,6 +26,7 @@ static class Scenes
 		Obj("InappController").AddComponent<InappController>();
 		var data = Obj("DataController").AddComponent<DataController>();
 		data.textAssetInstance = new TextAsset(File.ReadAllText(Path.Combine(System.AppContext.BaseDirectory, "Resources", "Items.json")));
+		Add<Camera>("Main Camera");
 		var menu = Obj("Menu");
 		Fill(menu.AddComponent<MenuController>());
 		Button("Start", menu.transform, menu, "OnclickStart");
@@ -34,6 +35,7 @@ static class Scenes
 
 	static void Loading(int type)
 	{
+		Add<Camera>("Main Camera");
 		var g = Obj("Loading");
 		Fill(g.AddComponent<LoadingController>()).typeOfLoading = type;
 	}

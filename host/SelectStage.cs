@@ -15,6 +15,7 @@ static class SelectStage
 
 	static void Scene()
 	{
+		Add<Camera>("Main Camera");
 		var panel = Obj("Map");
 		var bg = Add<Background>("Background", panel.transform);
 		bg.pointMid = Obj("pointMid", panel.transform).transform;

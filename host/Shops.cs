@@ -141,9 +141,9 @@ static class Shops
 		foreach (var m in new[] { "OnclickBack", "OnclickNext", "OnclickNextBackBoyGirl" }) Button(m.Substring(7), b.Qlt.transform, g, m);
 		Button("CloseDialog", d, g, "OnclickCloseDialog");
 		foreach (var f in new[] { "textMeshNameJewel", "textMeshpriceSell", "textMeshMaxQlt", "textMeshQlt", "textMeshBoyGirl", "textMeshDes" })
-			typeof(BagJewelController).GetField(f).SetValue(b, Add<tk2dTextMesh>(f, d));
+			typeof(BagJewelController).GetField(f).SetValue(b, Add<tk2dTextMesh>(f, f == "textMeshpriceSell" ? b.Sell.transform : d));
 		b.spriteJewel = Add<tk2dSprite>("spriteJewel", d);
-		b.spriteCoinanDiamond = Add<tk2dSprite>("spriteCoinanDiamond", d);
+		b.spriteCoinanDiamond = Add<tk2dSprite>("spriteCoinanDiamond", b.Sell.transform);
 		b.Dialog.SetActive(false);
 		Button("Close", g.transform, g, "OnclickClose");
 		return g;

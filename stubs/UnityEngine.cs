@@ -318,13 +318,15 @@ namespace UnityEngine
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public struct Touch { public TouchPhase phase; }
 
-	// No pointer on a console: nothing is touched or held.
+	// The one pointer is the host's (Engine.Pointer, its drag command); there are no touches.
 	public static class Input
 	{
-		public static Vector3 mousePosition { get { return Vector3.zero; } }
+		internal static Vector3 pointer;
+		internal static bool held;
+		public static Vector3 mousePosition { get { return pointer; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch GetTouch(int index) { return new Touch(); }
-		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButton(int button) { return held && button == 0; }
 	}
 
 	public struct Ray { public Vector3 origin; }
@@ -333,7 +335,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public static Camera main { get { return Engine.AllObjects().Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
-		public Vector3 ScreenToWorldPoint(Vector3 p) { return p; }
+		// Screen points are world units from the view's centre, so the world point counts the camera's position.
+		public Vector3 ScreenToWorldPoint(Vector3 p) { return p + transform.position; }
 		public Ray ScreenPointToRay(Vector3 p) { return new Ray { origin = p }; }
 	}
 
@@ -485,6 +488,7 @@ namespace UnityEngine
 			doomed.Clear();
 			touching.Clear();
 			errors.Clear();
+			Pointer(Vector3.zero, false);
 			Resources.loaded.Clear();
 			pendingScene = null;
 			sceneName = "";
@@ -634,6 +638,8 @@ namespace UnityEngine
 		}
 
 		public static void LoadScene(string name) { pendingScene = name; }
+
+		public static void Pointer(Vector3 position, bool held) { Input.pointer = position; Input.held = held; }
 
 		static void DoLoadScene(string name)
 		{

@@ -55,6 +55,19 @@ public class MenuShopTests
 	}
 
 	[Fact]
+	public void DraggingPansTheHubCameraWithinItsClamps()
+	{
+		Enter();
+		GameHost.Execute("drag 1 -1");
+		Assert.Contains("camera: 2, 0", GameHost.Look());
+		GameHost.Execute("drag -3 3");
+		Assert.Equal(0f, Camera.main.transform.position.x);
+		GameHost.Execute("drag 3 -5");
+		Assert.Equal(4.1f, Camera.main.transform.position.x);
+		Play.NoError();
+	}
+
+	[Fact]
 	public void EndlessStartsStageFiftyAndBackReturnsToTheMenu()
 	{
 		Enter();

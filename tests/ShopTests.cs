@@ -49,6 +49,17 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void TheHostsSendReachesNoPurchasesReward()
+	{
+		Open("BtnShop");
+		Assert.StartsWith("refused", GameHost.Execute("send Pack3 AddPet 0"));
+		Assert.StartsWith("refused", GameHost.Execute("send Pack0 AddItemToList 0 5 0"));
+		Play.Wait(0.1f);
+		Assert.Empty(DataController.PetBags);
+		Assert.Empty(DataController.ItemBags);
+	}
+
+	[Fact]
 	public void DiamondsExchangeForCoinsAndAreRefusedWithout()
 	{
 		Open("AddCoin");
