@@ -181,6 +181,7 @@ public class ShopTests
 		Assert.Equal((-1, 100100090), (info.jewel1, GameManager.totalDiamon));
 		Play.Wait(0.05f);
 		Play.Tap("JewelIncrease");
+		Assert.DoesNotContain("textMeshpriceSell", GameHost.Look());
 		Play.Tap("Next");
 		Play.Tap("NextBackBoyGirl");
 		Play.Tap("Use");
