@@ -73,9 +73,10 @@ static class GamePlay
 		var g = Obj("Player", null, "Player");
 		var p = g.AddComponent<PlayerController>();
 		p.rigi = g.AddComponent<Rigidbody2D>();
+		// The hero's body, from the feet up to the head sensor (TriggerPlatform 0, 1.12 up).
 		var box = g.AddComponent<BoxCollider2D>();
-		box.size = new Vector2(0.8f, 0.4f);
-		box.offset = new Vector2(0, 0.1f);
+		box.size = new Vector2(0.8f, 1.2f);
+		box.offset = new Vector2(0, 0.5f);
 		g.AddComponent<SkeletonGhost>();
 		for (int t = 0; t < 2; t++)
 		{
@@ -259,6 +260,7 @@ static class GamePlay
 	static Object Enemy(int id)
 	{
 		var g = Obj("Enemy" + id, null, "Enemy");
+		g.layer = LayerMask.NameToLayer("Enemy");
 		var e = g.AddComponent<EnemyController>();
 		e.id = id;
 		e.isBoss = id >= 18;
@@ -285,6 +287,7 @@ static class GamePlay
 		e.coinDrop = Asset("CoinDrop", c =>
 		{
 			c.tag = "Gold";
+			c.layer = LayerMask.NameToLayer("Drop");
 			c.AddComponent<CoinDrop>();
 			c.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.3f);
 			c.AddComponent<Rigidbody2D>();
@@ -308,6 +311,7 @@ static class GamePlay
 	// A dropped pickup (AllDrop): its sprite, its glow and a body that lands on the ground.
 	static GameObject Drop(GameObject g)
 	{
+		g.layer = LayerMask.NameToLayer("Drop");
 		var all = g.AddComponent<AllDrop>();
 		all.spriteItem = Obj("spriteItem", g.transform);
 		all.spriteItem.AddComponent<tk2dSprite>();

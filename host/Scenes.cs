@@ -8,6 +8,10 @@ static class Scenes
 {
 	public static void Register()
 	{
+		// The project's Physics 2D settings: drops touch only the ground's layer and the player's and
+		// pet's (Default), never each other or the enemies.
+		for (int layer = 1; layer < 32; layer++)
+			if (layer != LayerMask.NameToLayer("Platform")) Physics2D.IgnoreLayerCollision(LayerMask.NameToLayer("Drop"), layer);
 		Engine.scenes["Menu"] = Menu;
 		Engine.scenes["LoadingShop"] = () => Loading(1);
 		Engine.scenes["LoadingGamePlay"] = () => Loading(0);

@@ -352,12 +352,21 @@ namespace UnityEngine
 
 	public static class LayerMask
 	{
-		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Platform", "BG", "FG", "Road" };
+		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Platform", "BG", "FG", "Road", "Drop", "Enemy" };
 		public static int NameToLayer(string layerName) { return names.IndexOf(layerName); }
 	}
 
 	public static class Physics2D
 	{
+		// The layer collision matrix: pairs of layers whose colliders never touch.
+		static readonly HashSet<int> ignored = new HashSet<int>();
+		static int Pair(int a, int b) { return Math.Min(a, b) * 32 + Math.Max(a, b); }
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			if (ignore) ignored.Add(Pair(layer1, layer2)); else ignored.Remove(Pair(layer1, layer2));
+		}
+		internal static bool Touch(Collider2D a, Collider2D b) { return !ignored.Contains(Pair(a.gameObject.layer, b.gameObject.layer)); }
+
 		public static RaycastHit2D BoxCast(Vector2 origin, Vector2 size, float angle, Vector2 direction, float distance, int layerMask)
 		{
 			var end = origin + direction * distance;
@@ -398,7 +407,7 @@ namespace UnityEngine
 			int platform = LayerMask.NameToLayer("Platform");
 			foreach (var c in colliders)
 			{
-				if (c.isTrigger || c.gameObject.layer != platform || c.GetComponent<Rigidbody2D>() != null) continue;
+				if (c.isTrigger || c.gameObject.layer != platform || c.GetComponent<Rigidbody2D>() != null || !Physics2D.Touch(own, c)) continue;
 				Rect a = own.Box(), b = c.Box();
 				float top = b.y + b.height, fallen = -velocity.y * dt + 0.01f;
 				if (a.x > b.x + b.width || b.x > a.x + a.width || a.y > top || a.y < top - fallen) continue;
@@ -705,9 +714,11 @@ namespace UnityEngine
 				for (int j = i + 1; j < cs.Count; j++)
 				{
 					var a = cs[i]; var b = cs[j];
-					if (a.gameObject == b.gameObject) continue;
+					if (a.gameObject == b.gameObject || !Physics2D.Touch(a, b)) continue;
 					var ra = a.Box(); var rb = b.Box();
-					if (ra.x > rb.x + rb.width || rb.x > ra.x + ra.width || ra.y > rb.y + rb.height || rb.y > ra.y + ra.height) continue;
+					// A body landed on top touches what it stands on, whatever the rounding of its position.
+					const float skin = 0.0001f;
+					if (ra.x > rb.x + rb.width + skin || rb.x > ra.x + ra.width + skin || ra.y > rb.y + rb.height + skin || rb.y > ra.y + ra.height + skin) continue;
 					// A pair whose trigger state changes (a landed pickup) makes a new contact.
 					bool trigger = a.isTrigger || b.isTrigger;
 					long key = ((long)Math.Min(a.GetInstanceID(), b.GetInstanceID()) << 32) | (uint)Math.Max(a.GetInstanceID(), b.GetInstanceID());

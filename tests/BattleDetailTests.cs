@@ -164,13 +164,18 @@ public class BattleDetailTests
 	{
 		Skilled();
 		var prefabs = Dummy(5);
-		var x = Player().transform.position.x;
 		int coins = GameManager.totalCoin;
-		var coin = (GameObject)Object.Instantiate(prefabs.coinDrop, new Vector3(x, 0.8f, 0), Quaternion.identity);
+		// All dropped at one point above the enemy, as a kill drops them: they touch in mid-air.
+		var coin = (GameObject)Object.Instantiate(prefabs.coinDrop, new Vector3(5, 0.7f, 0), Quaternion.identity);
 		coin.GetComponent<CoinDrop>().numberCoin = 25;
 		foreach (var d in prefabs.pickupDrop.Concat(prefabs.jewelDrop).Append(prefabs.itemDrop))
-			Object.Instantiate(d, new Vector3(x, 0.8f, 0), Quaternion.identity);
-		Play.Wait(6f);
+			Object.Instantiate(d, new Vector3(5, 0.7f, 0), Quaternion.identity);
+		Play.Wait(3f);
+		var drops = Engine.AllObjects().Where(g => g.GetComponent<AllDrop>() != null).ToList();
+		Assert.Equal(9, drops.Count);
+		Assert.All(drops, d => Assert.Equal((0.25f, true), ((float)System.Math.Round(d.transform.position.y, 2), d.GetComponent<BoxCollider2D>().isTrigger)));
+		GameHost.Send("Player", "OnMoveJoy", new[] { 1f, 0f });
+		Play.Wait(4f);
 		Assert.Equal(coins + 25, GameManager.totalCoin);
 		Assert.Equal((1300, 1300, 1, 1), (GameManager.totalbottleHealth, GameManager.totalbottleMana, GameManager.numberSlender, GameManager.numberCandy));
 		Assert.Equal((3, 1, 1), (GameManager.numberJewelUP[0], GameManager.numberJewelUPMax[0], GameManager.JewelCraft.Sum()));
