@@ -22,15 +22,6 @@ public class BattleDetailTests
 		Object.Destroy(Play.Find("XJ"));
 	}
 
-	// An enemy that stands still and never strikes.
-	static EnemyController Dummy(float x)
-	{
-		var e = Play.Enemy(14, x);
-		e.speed = 0;
-		e.rangeAttack = 0;
-		return e;
-	}
-
 	// Runs frames, noting the sounds played meanwhile.
 	static HashSet<string> Sounds(float seconds)
 	{
@@ -47,7 +38,7 @@ public class BattleDetailTests
 	public void TheBoysFourSkillsSpendManaCoolDownGainExpAndHit()
 	{
 		Skilled();
-		var near = Dummy(-2.5f);
+		var near = Play.Dummy(-2.5f);
 		int[] mana = { 150, 500, 800, 800 };
 		for (int k = 0; k < 4; k++)
 		{
@@ -70,7 +61,7 @@ public class BattleDetailTests
 		Skilled();
 		Play.Tap("BGGirl");
 		Play.Wait(3.5f);
-		var near = Dummy(-2.2f);
+		var near = Play.Dummy(-2.2f);
 		int[] mana = { 180, 800, 1500, 3000 };
 		var heard = new HashSet<string>();
 		for (int k = 0; k < 4; k++)
@@ -163,7 +154,7 @@ public class BattleDetailTests
 	public void DropsLandAndArePickedUpOnce()
 	{
 		Skilled();
-		var prefabs = Dummy(5);
+		var prefabs = Play.Dummy(5);
 		int coins = GameManager.totalCoin;
 		// All dropped at one point above the enemy, as a kill drops them: they touch in mid-air.
 		var coin = (GameObject)Object.Instantiate(prefabs.coinDrop, new Vector3(5, 0.7f, 0), Quaternion.identity);
@@ -232,8 +223,8 @@ public class BattleDetailTests
 	public void TheMapSkillHitsEveryEnemyAndCoolsDownForVipOnly()
 	{
 		Skilled();
-		var a = Dummy(-2);
-		var b = Dummy(6);
+		var a = Play.Dummy(-2);
+		var b = Play.Dummy(6);
 		Play.Wait(0.05f);
 		Play.Tap("SkillMap");
 		Assert.True(a.hp < 5200 && b.hp < 5200);

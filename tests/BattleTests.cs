@@ -7,8 +7,6 @@ public class BattleTests
 {
 	static PlayerController Player() { return Play.Get<PlayerController>(); }
 	static string Anim() { return Player().skeletonAnimationHead.AnimationName; }
-	// An enemy held still, so that its own attacks can't knock the hero down (a 3% roll) mid-test.
-	static EnemyController Still(int id, float x) { var e = Play.Enemy(id, x); e.enabled = false; return e; }
 	static void KillAll() { foreach (var e in GameManager.Enemy.ToArray()) Play.Kill(e.GetComponent<EnemyController>()); }
 
 	[Fact]
@@ -55,9 +53,9 @@ public class BattleTests
 	public void TheBoysSwordHitsOnlyEnemiesInReach()
 	{
 		Play.Battle(0);
-		var near = Still(14, -2);
-		var far = Still(14, 3);
-		var behind = Still(14, -4);
+		var near = Play.Dummy(-2);
+		var far = Play.Dummy(3);
+		var behind = Play.Dummy(-4);
 		Play.Wait(0.05f);
 		float hp = near.hp;
 		Play.Tap("Attack");
@@ -71,8 +69,8 @@ public class BattleTests
 	public void ASwordKillLeavesTheDeadListedUntilItIsGone()
 	{
 		Play.Battle(0);
-		var behind = Still(14, -4);
-		var ahead = Still(14, -2);
+		var behind = Play.Dummy(-4);
+		var ahead = Play.Dummy(-2);
 		Play.Wait(0.05f);
 		ahead.hp = 1;
 		Play.Tap("Attack");

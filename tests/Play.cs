@@ -58,6 +58,15 @@ static class Play
 		return e.GetComponent<EnemyController>();
 	}
 
+	// An enemy that stands still and never strikes (so it can't knock the hero down mid-test).
+	public static EnemyController Dummy(float x)
+	{
+		var e = Enemy(14, x);
+		e.speed = 0;
+		e.rangeAttack = 0;
+		return e;
+	}
+
 	public static void Kill(EnemyController e) { e.gethit_damage(999999, 0, 0, 0, false); }
 
 	public static void Wait(float seconds) { Engine.Run(seconds); NoError(); }
