@@ -470,6 +470,7 @@ public class BagController : MonoBehaviour {
 			crratkmagic = crratkmagic + crratkmagic * Increaseatkmagic / 100;
 			crrarmormagic = crrarmormagic + crrarmormagic * Increasearmormagic / 100;
 			crrarmorPhy = crrarmorPhy + crrarmorPhy * IncreasearmorPhy / 100;
+			crrmana = crrmana + crrmana * Increasemana / 100;
 			crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100);
 			crrHp = crrHp + (int)(crrHp * Increasehp / 100);
 			crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100);
@@ -545,6 +546,7 @@ public class BagController : MonoBehaviour {
 			crratkmagic = crratkmagic + crratkmagic * Increaseatkmagic / 100;
 			crrarmormagic = crrarmormagic + crrarmormagic * Increasearmormagic / 100;
 			crrarmorPhy = crrarmorPhy + crrarmorPhy * IncreasearmorPhy / 100;
+			crrmana = crrmana + crrmana * Increasemana / 100;
 			crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100);
 			crrHp = crrHp + (int)(crrHp * Increasehp / 100);
 			crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100);

@@ -542,6 +542,7 @@ public class MenuShopController : MonoBehaviour {
         crratkmagic = crratkmagic + (crratkmagic * Increaseatkmagic) / 100;
         crrarmormagic = crrarmormagic + (crrarmormagic * Increasearmormagic) / 100;
         crrarmorPhy = crrarmorPhy + (crrarmorPhy * IncreasearmorPhy) / 100;
+        crrmana = crrmana + (crrmana * Increasemana) / 100;
         crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100f);
         crrHp = crrHp + (int)(crrHp * Increasehp / 100f);
         crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100f);
@@ -671,6 +672,7 @@ public class MenuShopController : MonoBehaviour {
         crratkmagic = crratkmagic + (crratkmagic * Increaseatkmagic) / 100;
         crrarmormagic = crrarmormagic + (crrarmormagic * Increasearmormagic) / 100;
         crrarmorPhy = crrarmorPhy + (crrarmorPhy * IncreasearmorPhy) / 100;
+        crrmana = crrmana + (crrmana * Increasemana) / 100;
         crrCrit = crrCrit + (int)(crrCrit * IncreaseCrit / 100f);
         crrHp = crrHp + (int)(crrHp * Increasehp / 100f);
         crrdodge = crrdodge + (int)(crrdodge * Increasedodge / 100f);

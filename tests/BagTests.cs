@@ -182,13 +182,14 @@ public class BagTests
 		var bag = Open(new[] { It(4, 0, 0) }, new[] { 1 });
 		DataController.ItemBags[0].Information.jewel1 = 2;
 		DataController.ItemBags[0].Information.jewel2 = 3;
+		DataController.ItemBags[0].Information.jewel3 = 4;
 		Play.Tap("Item");
 		Play.Tap("Equip");
 		Play.Tap("Pet");
 		Play.Tap("EquipPet");
 		Play.Wait(0.05f);
-		Assert.Equal(new[] { "920", "161", "52", "10", "200", "54", "19", "11" }, Stats(bag));
-		Assert.Equal((161, 11), (GameManager.AtkPhyBoy, GameManager.DodgeBoy));
+		Assert.Equal(new[] { "920", "161", "52", "10", "204", "54", "19", "11" }, Stats(bag));
+		Assert.Equal((161, 11, 204), (GameManager.AtkPhyBoy, GameManager.DodgeBoy, GameManager.ManaBoy));
 	}
 
 	[Fact]

@@ -203,17 +203,18 @@ public class MenuShopTests
 		var necklace = DataController.ItemBags[0];
 		necklace.Information.jewel1 = 2;
 		necklace.Information.jewel2 = 3;
+		necklace.Information.jewel3 = 4;
 		GameManager.indexItemBoy[4] = necklace.ItemID;
 		GameManager.indexItemGirl[3] = DataController.ItemBags[1].ItemID;
 		GameManager.indexItemBoy[6] = DataController.PetBags[0].petID;
 		GameManager.indexItemGirl[6] = DataController.PetBags[1].petID;
 		Play.Load("MenuShop");
-		var expected = (161, 54, 11, 11f, 206, 10, 86f, 4370f);
+		var expected = (161, 54, 11, 11f, 206, 10, 86f, 4370f, 204);
 		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
-			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl));
+			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl, GameManager.ManaBoy));
 		Play.Get<MenuShopController>().setTextInfoBoyGirl();
 		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
-			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl));
+			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl, GameManager.ManaBoy));
 	}
 
 	[Fact]
