@@ -352,7 +352,7 @@ public class BagController : MonoBehaviour {
 				Destroy (BoxRight [j].transform.GetChild (0).gameObject);
 			}
 		}
-		for (int i = j2; i < DataController.PetBags.Count; i++) {
+		for (int i = count + countPetInUse; i < DataController.PetBags.Count; i++) {
 			if (DataController.PetBags [i].isUse == 0 &&count < 20 *  countPageItem) {
 				GameObject PetObject = Instantiate (Pet, BoxRight[count -(countPageItem -1) * 20].transform.position, Quaternion.identity) as GameObject;
 				PetObject.transform.parent = BoxRight[count -(countPageItem -1) * 20].transform;
@@ -362,7 +362,7 @@ public class BagController : MonoBehaviour {
 				count ++;
 			}
 		}
-		for (int i = j2; i < DataController.ItemBags.Count; i++) {
+		for (int i = Mathf.Max (j2, 0); i < DataController.ItemBags.Count; i++) {
 			if(DataController.ItemBags[i].isUse == 0 &&count < 20 * countPageItem)
 			{
 				GameObject ItemObject = Instantiate (Item, BoxRight[count -(countPageItem -1) * 20].transform.position, Quaternion.identity) as GameObject;

@@ -43,6 +43,18 @@ public class BagTests
 	}
 
 	[Fact]
+	public void PetsPastTheFirstPageOpenTheNextBeforeTheItems()
+	{
+		var bag = Open(new[] { It(0, 0, 0), It(1, 0, 0), It(2, 0, 0) }, Enumerable.Repeat(0, 25).ToArray());
+		Play.Tap("NextPage");
+		Play.Wait(0.05f);
+		var shown = bag.BoxRight.Where(b => b.transform.childCount > 0).Select(b => b.transform.GetChild(0)).ToArray();
+		var pets = DataController.PetBags.Skip(20).Select(p => p.petID);
+		Assert.Equal(pets, shown.Select(g => g.GetComponent<InfoPetController>()).Where(p => p != null).Select(p => p.PetID).OrderBy(i => i));
+		Assert.Equal(3, shown.Count(g => g.GetComponent<InfoItemController>() != null));
+	}
+
+	[Fact]
 	public void EachHeroShowsItsOwnStats()
 	{
 		var bag = Open(new int[0][]);
