@@ -44,8 +44,8 @@ public class DialogSuccessController : MonoBehaviour
 	string[] nameJewel = {"Red Gem", "Brown Gem", "Green Gem", "Blue Gem", "Cerulean Gem", "Purple Gem","Red Stone", "Brown Stone", "Green Stone", "Blue Stone", "Cerulean Stone", "Purple Stone"}; 
 
 	string[] nameAnim = { "Pet1", "Pet2", "Pet3", "Pet4", "Pet5", "Pet6"};
-	string[] desPetVN = { "Tăng 15% thủ ", "Tăng 15% máu", "Tăng 15% choáng quái vật", "Tăng 15% chí mạng"};
-	string[] desPetEN = { "Increase 15% defense", "Increase 15% health", "Increase 15% stun rate", "Increase 15% critical chance"};
+	string[] desPetVN = { "Tăng 15% thủ ", "Tăng 15% máu", "Tăng 15% choáng quái vật", "Tăng 15% chí mạng", "Tăng 15% tỉ lệ đóng băng quái vật", "Tăng 15% tỉ lệ dính độc quái vật"};
+	string[] desPetEN = { "Increase 15% defense", "Increase 15% health", "Increase 15% stun rate", "Increase 15% critical chance", "Increase 15% chance to freeze", "Increase 15% chance to poison"};
 
 	string[] nameSpriteCoin = { "ui_goods_props_2-0", "ui_goods_props_2-1", "ui_goods_props_2-2", "ui_goods_props_2-3"};
 	/// <summary>
