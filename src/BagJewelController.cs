@@ -59,7 +59,7 @@ public class BagJewelController : MonoBehaviour {
         "Use to increase 6 physic defense points", "Use to increase 15 magic attack points", "Use to increase 6 magic defense points", "Use to increase 6 crit points"," Use to increase 3 dodge point" };
     private string[] desJewelVN = { "Tăng 1% né tránh", "Tăng 1% năng lượng", "Tăng 1% sát thương", "Tăng 2% né tránh", "Tăng 2% năng lượng", "Tăng 2% sát thương",
         "Tăng 0.5% hút máu + 3% né tránh", "Tăng 0.5% hút máu + 3% năng lượng", "Tăng 0.5% hút máu +  3% sát thương" };
-    private string[] desJewelEN = { "Increase 1% dodge", "Increase 2% mana", "Increase 1% damage", "Increase 2% dodge", "Increase 2% mana", "Increase 2% damage", "Increase 0.5% life steal and 3% dodge", 
+    private string[] desJewelEN = { "Increase 1% dodge", "Increase 1% mana", "Increase 1% damage", "Increase 2% dodge", "Increase 2% mana", "Increase 2% damage", "Increase 0.5% life steal and 3% dodge", 
         " Increase 0.5% life steal and 3% mana", "Increase 0.5% life steal and 3% damage"};
 
     void OnEnable()
