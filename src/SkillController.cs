@@ -196,7 +196,7 @@ public class SkillController : MonoBehaviour
         {
             MenuShopCon.GetComponent<MenuShopController>().ChangeColortextCoin();
         }
-        if (GameManager.Tutorial == 5)
+        if (GameManager.Tutorial == 5 && tu != null)
         {
             tu.transform.position = new Vector3(btnClose.position.x, btnClose.position.y, -5);
         }
