@@ -202,6 +202,13 @@ public class BagTests
 		Play.Wait(0.05f);
 		Assert.Equal(new[] { "920", "161", "52", "10", "204", "54", "19", "11" }, Stats(bag));
 		Assert.Equal((161, 11, 204), (GameManager.AtkPhyBoy, GameManager.DodgeBoy, GameManager.ManaBoy));
+		Play.Get<MenuShopController>().AddItemToList(4, 0, 1);
+		var girls = DataController.ItemBags.Last().Information;
+		(girls.jewel1, girls.jewel2, girls.jewel3, girls.jewel4) = (2, 6, 6, 0);
+		GameManager.indexItemGirl[4] = DataController.ItemBags.Last().ItemID;
+		Play.Tap("Girl");
+		Play.Wait(0.05f);
+		Assert.Equal(new[] { "800", "56", "18", "6", "230", "183", "55", "16" }, Stats(bag));
 	}
 
 	[Fact]

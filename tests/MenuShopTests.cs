@@ -204,12 +204,13 @@ public class MenuShopTests
 		necklace.Information.jewel1 = 2;
 		necklace.Information.jewel2 = 3;
 		necklace.Information.jewel3 = 4;
+		DataController.ItemBags[1].Information.jewel1 = 2;
 		GameManager.indexItemBoy[4] = necklace.ItemID;
 		GameManager.indexItemGirl[3] = DataController.ItemBags[1].ItemID;
 		GameManager.indexItemBoy[6] = DataController.PetBags[0].petID;
 		GameManager.indexItemGirl[6] = DataController.PetBags[1].petID;
 		Play.Load("MenuShop");
-		var expected = (161, 54, 11, 11f, 206, 10, 86f, 4370f, 204);
+		var expected = (161, 54, 11, 11f, 208, 10, 86f, 4370f, 204);
 		Assert.Equal(expected, (GameManager.AtkPhyBoy, GameManager.AtkMGBoy, GameManager.DodgeBoy, GameManager.CritBoy,
 			GameManager.AtkPhyGirl, GameManager.DodgeGirl, GameManager.CritGirl, GameManager.HpGirl, GameManager.ManaBoy));
 		Play.Get<MenuShopController>().setTextInfoBoyGirl();
