@@ -12,7 +12,7 @@ public class HammerRotate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		if(type == 0) {
-			this.transform.DORotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.Fast).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
+			this.transform.DORotate(new Vector3(0f, 0f, 360f), 0.5f, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
 		} else if (type == 1) {
 			// The DOMoveY cases offset from the current world position, while the DOLocalMove
 			// cases target fixed local values.

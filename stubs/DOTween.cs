@@ -13,7 +13,7 @@ namespace DG.Tweening
 	public enum LoopType { Restart, Yoyo }
 	public enum PathType { Linear, CatmullRom }
 	public enum PathMode { Ignore, TopDown2D }
-	public enum RotateMode { Fast }
+	public enum RotateMode { Fast, FastBeyond360 }
 
 	public delegate void TweenCallback();
 	public delegate T DOGetter<out T>();
@@ -173,9 +173,17 @@ namespace DG.Tweening
 			{
 				target = t,
 				duration = duration,
-				begin = () => { var from = t.rotation.eulerAngles; return k => t.rotation = Quaternion.Euler(Vector3.Lerp(from, endValue, k)); }
+				begin = () =>
+				{
+					var from = t.rotation.eulerAngles;
+					var to = mode == RotateMode.Fast ? from + new Vector3(Shortest(endValue.x - from.x), Shortest(endValue.y - from.y), Shortest(endValue.z - from.z)) : endValue;
+					return k => t.rotation = Quaternion.Euler(Vector3.Lerp(from, to, k));
+				}
 			});
 		}
+
+		// Fast turns the shortest way to the end angle, so a whole turn (360) is no turn at all.
+		static float Shortest(float d) { d %= 360f; return d > 180f ? d - 360f : d < -180f ? d + 360f : d; }
 
 		public static Tweener DOShakePosition(this Transform t, float duration, float strength, int vibrato, float randomness, bool snapping, bool fadeOut)
 		{

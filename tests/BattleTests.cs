@@ -20,7 +20,9 @@ public class BattleTests
 		Assert.Contains("text textMeshCoin: 20000", look);
 		Assert.Contains("text textMeshbottleHealth: 1000", look);
 		Assert.Equal("Normal", ui.AudioGamePlay.lastPlayed.name);
-		Play.Wait(3f);
+		Play.Wait(0.25f);
+		Assert.InRange(Play.Get<HammerRotate>().transform.rotation.eulerAngles.z, 90f, 270f);
+		Play.Wait(2.75f);
 		Assert.NotEmpty(GameManager.Enemy);
 		Assert.All(GameManager.Enemy, e => Assert.Equal(0, e.GetComponent<EnemyController>().id));
 	}
