@@ -791,7 +791,7 @@ public class UIGamePlayController : MonoBehaviour
     void CheckNextStageBonus()
     {
         CancelInvoke("CheckBonus");
-        if (!isNext)
+        if (!isNext && countStage != 100)
         {
             isNext = true;
             CancelInvoke("SBonus");
@@ -809,7 +809,7 @@ public class UIGamePlayController : MonoBehaviour
     void CheckNextEndless()
     {
         CancelInvoke("CheckEndLess");
-        if (!isNext)
+        if (!isNext && countStage != 99)
         {
             isNext = true;
             CancelInvoke("SEndLess");

@@ -254,6 +254,17 @@ public class BattleDetailTests
 		Play.Wait(0.1f);
 		Assert.Equal(1, GameManager.layer);
 		Assert.Equal("Endless - Floor 2", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
+		for (int floor = 2; floor <= 100; floor++)
+		{
+			Play.Wait(1.1f);
+			foreach (var e in GameManager.Enemy.ToArray()) Play.Kill(e.GetComponent<EnemyController>());
+			if (floor == 100) break;
+			Play.Wait(2.1f);
+			Play.Get<PlayerController>().transform.position = Play.Find("NextStage").transform.position;
+			Play.Wait(0.1f);
+		}
+		Assert.Equal("Endless - Floor 100", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
+		Assert.True(GameManager.isWin);
 	}
 
 	[Fact]
@@ -276,5 +287,16 @@ public class BattleDetailTests
 		Play.Wait(0.1f);
 		Assert.Equal(3, GameManager.floorEndless[2]);
 		Assert.Equal("Freeze- Floor 3", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
+		Play.Start();
+		GameManager.Tutorial = 2;
+		GameManager.stage = 53;
+		GameManager.floorEndless[2] = 100;
+		Play.Load("GamePlay");
+		Play.Wait(1.1f);
+		Play.Kill(GameManager.Enemy.Single().GetComponent<EnemyController>());
+		Assert.True(GameManager.isWin);
+		Assert.Equal(1, GameManager.floorEndless[2]);
+		Play.Wait(4.1f);
+		Assert.NotNull(Play.Get<SystemWinController>());
 	}
 }
