@@ -70,7 +70,7 @@ public class UIGamePlayController : MonoBehaviour
                                 /*Map 4*/             new int[]{24,32,40}, new int[]{24,32,48}, new int[]{40,40,40}, new int[]{24,26,26},
                                                         new int[]{24,26,32}, new int[]{26,32,40}, new int[]{32,40,48}, new int[]{40,48,52}, new int[]{44,52,56},/*BOSS 4*/new int[]{500},
                                 /*Map 5*/             new int[]{24,32,40}, new int[]{24,32,48}, new int[]{32,36,40}, new int[]{30,32,44},
-                                                        new int[]{32,36,48}, new int[]{36,40,52}, new int[]{40,44,56}, new int[]{44,54,60}, new int[]{500},/*BOSS 5*/new int[]{500},
+                                                        new int[]{32,36,48}, new int[]{36,40,52}, new int[]{40,44,56}, new int[]{44,54,60}, new int[]{48,58,64},/*BOSS 5*/new int[]{500},
                                 /*ENDLESS*/ new int[]{500}, new int[]{500}, new int[]{500}, new int[]{500},new int[]{500}
     };
 

@@ -115,6 +115,9 @@ public class BattleTests
 		for (int s = 0; s < 30 && !GameManager.isWin; s++) { KillAll(); Play.Wait(1f); }
 		Assert.True(GameManager.isWin);
 		Assert.NotNull(Play.Find("Complete"));
+		Play.Battle(48);
+		for (int s = 0; s < 60 && Play.Find("NextStage") == null; s++) { KillAll(); Play.Wait(1f); }
+		Assert.NotNull(Play.Find("NextStage"));
 	}
 
 	[Fact]
