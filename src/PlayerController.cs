@@ -1392,6 +1392,7 @@ public class PlayerController : MonoBehaviour
 			{
 				isDeath = true;
 				isGhost = false;
+				isPoison = false;
 				isHurt = false;
 				isJump = false;
 				isSkill = false;

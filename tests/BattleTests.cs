@@ -175,6 +175,12 @@ public class BattleTests
 		Play.Tap("Replay");
 		Play.Wait(0.1f);
 		Assert.Equal("LoadingGamePlay", Engine.sceneName);
+		Play.Battle(0);
+		Player().Poison();
+		Player().get_HitEnemy(999999, 0);
+		Play.Wait(3f);
+		Assert.False(GameManager.isLose);
+		Assert.True(Play.Find("BGMoBoy").activeSelf);
 	}
 
 	[Fact]
