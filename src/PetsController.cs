@@ -94,11 +94,11 @@ public class PetsController : MonoBehaviour
         if(isRight)
         {
             transform.position=Vector3.MoveTowards(transform.position,Player.transform.position-new Vector3(1,-1.5f,0),3*Time.deltaTime);
-            transform.localScale=new Vector3(1,1,1);
+            transform.localScale=new Vector3(-1,1,1);
         }else
         {
             transform.position=Vector3.MoveTowards(transform.position,Player.transform.position+new Vector3(1,1.5f,0),3*Time.deltaTime);
-            transform.localScale=new Vector3(-1,1,1);
+            transform.localScale=new Vector3(1,1,1);
         }
         isMove=true;
     }
