@@ -1717,6 +1717,7 @@ public class PlayerController : MonoBehaviour
 			if (GameManager.Enemy[i] == null)
 			{
 				GameManager.Enemy.Remove(GameManager.Enemy[i]);
+				i--;
 			}
 			else
 			{
