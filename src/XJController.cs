@@ -8,6 +8,9 @@ public class XJController : MonoBehaviour {
 	}
 
 	void InstanceWarningTrap(){
+		if (GameManager.isWin) {
+			return;
+		}
 		GameObject temp = Instantiate (Resources.Load ("Trap/WarningTrap")) as GameObject;
 		temp.transform.parent = transform;
 		temp.transform.localPosition = new Vector3 (0f, 0.3f, 0f);
