@@ -2059,6 +2059,14 @@ public class PlayerController : MonoBehaviour
 			{
 				clipHealth.ClipRect = new Rect(clipHealth.ClipRect.x + percentHeal / currentHealthMaxPlayer, 0f, 1f, 1f);
 			}
+			if (isBoy)
+			{
+				healthBoy = health;
+			}
+			else
+			{
+				healthGirl = health;
+			}
 		}
 	}
 	public void SetLevelBoyGirl()
