@@ -267,15 +267,21 @@ public class BattleDetailTests
 		Assert.True(GameManager.isWin);
 	}
 
-	[Fact]
-	public void BonusFloorsNeedTheirKillsAndAreKept()
+	// Enters the Freeze bonus map at a kept floor, once its first enemies are out.
+	static void FreezeFloor(int floor)
 	{
 		Play.Start();
 		GameManager.Tutorial = 2;
 		GameManager.stage = 53;
-		GameManager.floorEndless[2] = 2;
+		GameManager.floorEndless[2] = floor;
 		Play.Load("GamePlay");
 		Play.Wait(1.1f);
+	}
+
+	[Fact]
+	public void BonusFloorsNeedTheirKillsAndAreKept()
+	{
+		FreezeFloor(2);
 		var minions = GameManager.Enemy.Select(e => e.GetComponent<EnemyController>()).ToList();
 		Assert.Equal(2, minions.Count);
 		Play.Kill(minions[0]);
@@ -287,12 +293,7 @@ public class BattleDetailTests
 		Play.Wait(0.1f);
 		Assert.Equal(3, GameManager.floorEndless[2]);
 		Assert.Equal("Freeze- Floor 3", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
-		Play.Start();
-		GameManager.Tutorial = 2;
-		GameManager.stage = 53;
-		GameManager.floorEndless[2] = 100;
-		Play.Load("GamePlay");
-		Play.Wait(1.1f);
+		FreezeFloor(100);
 		Play.Kill(GameManager.Enemy.Single().GetComponent<EnemyController>());
 		Assert.True(GameManager.isWin);
 		Assert.Equal(1, GameManager.floorEndless[2]);
