@@ -249,22 +249,26 @@ public class BattleDetailTests
 		Assert.False(GameManager.isNextOK);
 		Play.Kill(GameManager.Enemy[1].GetComponent<EnemyController>());
 		Assert.True(GameManager.isNextOK);
-		Play.Wait(2.1f);
-		Play.Get<PlayerController>().transform.position = Play.Find("NextStage").transform.position;
-		Play.Wait(0.1f);
+		TakeTheGate();
 		Assert.Equal(1, GameManager.layer);
 		Assert.Equal("Endless - Floor 2", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
 		for (int floor = 2; floor <= 100; floor++)
 		{
 			Play.Wait(1.1f);
-			foreach (var e in GameManager.Enemy.ToArray()) Play.Kill(e.GetComponent<EnemyController>());
+			Play.KillAll();
 			if (floor == 100) break;
-			Play.Wait(2.1f);
-			Play.Get<PlayerController>().transform.position = Play.Find("NextStage").transform.position;
-			Play.Wait(0.1f);
+			TakeTheGate();
 		}
 		Assert.Equal("Endless - Floor 100", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
 		Assert.True(GameManager.isWin);
+	}
+
+	// Steps the hero into the gate once it has come out.
+	static void TakeTheGate()
+	{
+		Play.Wait(2.1f);
+		Player().transform.position = Play.Find("NextStage").transform.position;
+		Play.Wait(0.1f);
 	}
 
 	// Enters the Freeze bonus map at a kept floor, once its first enemies are out.
@@ -288,9 +292,7 @@ public class BattleDetailTests
 		Assert.False(GameManager.isNextOK);
 		Play.Kill(minions[1]);
 		Assert.True(GameManager.isNextOK);
-		Play.Wait(2.1f);
-		Play.Get<PlayerController>().transform.position = Play.Find("NextStage").transform.position;
-		Play.Wait(0.1f);
+		TakeTheGate();
 		Assert.Equal(3, GameManager.floorEndless[2]);
 		Assert.Equal("Freeze- Floor 3", Play.Find("textMeshStage").GetComponent<tk2dTextMesh>().shown);
 		FreezeFloor(100);

@@ -7,7 +7,6 @@ public class BattleTests
 {
 	static PlayerController Player() { return Play.Get<PlayerController>(); }
 	static string Anim() { return Player().skeletonAnimationHead.AnimationName; }
-	static void KillAll() { foreach (var e in GameManager.Enemy.ToArray()) Play.Kill(e.GetComponent<EnemyController>()); }
 
 	[Fact]
 	public void EnteringAStageLaysOutTheMapPlayerHudMusicAndWaves()
@@ -104,7 +103,7 @@ public class BattleTests
 		Play.Wait(5f);
 		Assert.NotEmpty(GameManager.Enemy);
 		Assert.Null(Play.Find("NextStage"));
-		for (int s = 0; s < 30 && Play.Find("NextStage") == null; s++) { KillAll(); Play.Wait(1f); }
+		for (int s = 0; s < 30 && Play.Find("NextStage") == null; s++) { Play.KillAll(); Play.Wait(1f); }
 		var gate = Play.Find("NextStage");
 		Assert.Equal(8f, gate.transform.position.x);
 		GameHost.Send("Player", "OnMoveJoy", new[] { 1f, 0f });
@@ -112,11 +111,11 @@ public class BattleTests
 		Assert.True(gate == null);
 		GameHost.Send("Player", "OnStopPlayer", new float[0]);
 		Assert.False(GameManager.isWin);
-		for (int s = 0; s < 30 && !GameManager.isWin; s++) { KillAll(); Play.Wait(1f); }
+		for (int s = 0; s < 30 && !GameManager.isWin; s++) { Play.KillAll(); Play.Wait(1f); }
 		Assert.True(GameManager.isWin);
 		Assert.NotNull(Play.Find("Complete"));
 		Play.Battle(48);
-		for (int s = 0; s < 60 && Play.Find("NextStage") == null; s++) { KillAll(); Play.Wait(1f); }
+		for (int s = 0; s < 60 && Play.Find("NextStage") == null; s++) { Play.KillAll(); Play.Wait(1f); }
 		Assert.NotNull(Play.Find("NextStage"));
 	}
 
@@ -124,20 +123,20 @@ public class BattleTests
 	public void WinningShowsTheWinBoardWhoseButtonsDoWhatTheySay()
 	{
 		Play.Battle(9);
-		KillAll();
+		Play.KillAll();
 		Play.Wait(4.1f);
 		Assert.Equal(10, GameManager.key_stage);
 		Play.Tap("Replay");
 		Play.Wait(0.1f);
 		Assert.Equal(("LoadingGamePlay", 9), (Engine.sceneName, GameManager.stage));
 		Play.Battle(9);
-		KillAll();
+		Play.KillAll();
 		Play.Wait(4.1f);
 		Play.Tap("Next");
 		Play.Wait(0.1f);
 		Assert.Equal(("LoadingGamePlay", 10), (Engine.sceneName, GameManager.stage));
 		Play.Battle(9);
-		KillAll();
+		Play.KillAll();
 		Play.Wait(4.1f);
 		Play.Tap("BackMap");
 		Play.Wait(0.1f);
@@ -148,7 +147,7 @@ public class BattleTests
 	public void InTheTutorialTheWinBoardOffersOnlyTheMap()
 	{
 		Play.Battle(9, 1);
-		KillAll();
+		Play.KillAll();
 		Play.Wait(4.1f);
 		var look = GameHost.Look();
 		Assert.Contains("BackMap", look);

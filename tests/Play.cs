@@ -69,6 +69,8 @@ static class Play
 
 	public static void Kill(EnemyController e) { e.gethit_damage(999999, 0, 0, 0, false); }
 
+	public static void KillAll() { foreach (var e in GameManager.Enemy.ToArray()) Kill(e.GetComponent<EnemyController>()); }
+
 	public static void Wait(float seconds) { Engine.Run(seconds); NoError(); }
 
 	public static void Tap(string name, int n = 1) { Assert.True(GameHost.Tap(name, n), "no button " + name); NoError(); }
