@@ -579,10 +579,10 @@ public class BagController : MonoBehaviour {
 		int id = uiitem.gameObject.GetComponent<IndexController> ().index;
 		Setbtn (id);
 	}
-	public void Setbtn(int a)
+	public void Setbtn(int id)
 	{
 		for (int i = 0; i < BoyandGirl.Length; i++) {
-			if (i == a) {
+			if (i == id) {
 				BoyandGirl [i].SetActive(true);
 				BoyandGirlMax[i].SetActive(true);
 				btnBoyandGirlON [i].SetActive (true);
@@ -594,7 +594,7 @@ public class BagController : MonoBehaviour {
 				btnBoyandGirlOFF [i].SetActive (true);
 			}
 		}
-		if (a == 0) {
+		if (id == 0) {
 			isBoy = true;
 			CheckInstanceItemUse(0);
 			for (int i = 0; i < spriteItemmax.Length; i++) {

@@ -31,7 +31,7 @@ public class BagJewelController : MonoBehaviour {
 
     private GameObject items;
     public GameObject[] boxJewels;
-    private ItemController its;
+    private ItemController item;
     public tk2dTextMesh textMeshNameJewel;
     public tk2dTextMesh textMeshpriceSell;
     public tk2dTextMesh textMeshMaxQlt;
@@ -157,10 +157,10 @@ public class BagJewelController : MonoBehaviour {
     {
         if (GameManager.idItem != -1)
         {
-            its = DataController.GetListItemByID(GameManager.idItem);
+            item = DataController.GetListItemByID(GameManager.idItem);
             for (int i = 0; i < 4; i++)
             {
-                if (i < its.Information.countBoxJewel)
+                if (i < item.Information.countBoxJewel)
                 {
                     boxJewels[i].SetActive(true);
                     if (boxJewels[i].transform.childCount > 0)
@@ -173,36 +173,36 @@ public class BagJewelController : MonoBehaviour {
                     boxJewels[i].SetActive(false);
                 }
             }
-            if (its.Information.jewel1 != -1)
+            if (item.Information.jewel1 != -1)
             {
                 GameObject jewelEqui = Instantiate(jewelEquiped, boxJewels[0].transform.position, Quaternion.identity) as GameObject;
                 jewelEqui.GetComponent<JewelEquiped>().bagjewel = this.gameObject;
                 jewelEqui.GetComponent<JewelEquiped>().idBox = 0;
-                jewelEqui.GetComponent<JewelEquiped>().SetInfo(its.Information.jewel1);
+                jewelEqui.GetComponent<JewelEquiped>().SetInfo(item.Information.jewel1);
                 jewelEqui.transform.parent = boxJewels[0].transform;
             }
-            if (its.Information.jewel2 != -1)
+            if (item.Information.jewel2 != -1)
             {
                 GameObject jewelEqui = Instantiate(jewelEquiped, boxJewels[1].transform.position, Quaternion.identity) as GameObject;
                 jewelEqui.GetComponent<JewelEquiped>().bagjewel = this.gameObject;
                 jewelEqui.GetComponent<JewelEquiped>().idBox = 1;
-                jewelEqui.GetComponent<JewelEquiped>().SetInfo(its.Information.jewel2);
+                jewelEqui.GetComponent<JewelEquiped>().SetInfo(item.Information.jewel2);
                 jewelEqui.transform.parent = boxJewels[1].transform;
             }
-            if (its.Information.jewel3 != -1)
+            if (item.Information.jewel3 != -1)
             {
                 GameObject jewelEqui = Instantiate(jewelEquiped, boxJewels[2].transform.position, Quaternion.identity) as GameObject;
                 jewelEqui.GetComponent<JewelEquiped>().bagjewel = this.gameObject;
                 jewelEqui.GetComponent<JewelEquiped>().idBox = 2;
-                jewelEqui.GetComponent<JewelEquiped>().SetInfo(its.Information.jewel3);
+                jewelEqui.GetComponent<JewelEquiped>().SetInfo(item.Information.jewel3);
                 jewelEqui.transform.parent = boxJewels[2].transform;
             }
-            if (its.Information.jewel4 != -1)
+            if (item.Information.jewel4 != -1)
             {
                 GameObject jewelEqui = Instantiate(jewelEquiped, boxJewels[3].transform.position, Quaternion.identity) as GameObject;
                 jewelEqui.GetComponent<JewelEquiped>().bagjewel = this.gameObject;
                 jewelEqui.GetComponent<JewelEquiped>().idBox = 3;
-                jewelEqui.GetComponent<JewelEquiped>().SetInfo(its.Information.jewel4);
+                jewelEqui.GetComponent<JewelEquiped>().SetInfo(item.Information.jewel4);
                 jewelEqui.transform.parent = boxJewels[3].transform;
             }
         }
@@ -304,16 +304,16 @@ public class BagJewelController : MonoBehaviour {
             switch (idBox)
             {
                 case 0:
-                    its.Information.jewel1 = -1;
+                    item.Information.jewel1 = -1;
                     break;
                 case 1:
-                    its.Information.jewel2 = -1;
+                    item.Information.jewel2 = -1;
                     break;
                 case 2:
-                    its.Information.jewel3 = -1;
+                    item.Information.jewel3 = -1;
                     break;
                 case 3:
-                    its.Information.jewel4 = -1;
+                    item.Information.jewel4 = -1;
                     break;
             }
             SetBoxJewel();
@@ -372,18 +372,18 @@ public class BagJewelController : MonoBehaviour {
         AudioController.Instance.SoundButtonAll();
         if (GameManager.idItem != -1)
         {
-            if (its.Information.countBoxJewel > 0)
+            if (item.Information.countBoxJewel > 0)
             {
-                if (its.Information.jewel1 == -1)
+                if (item.Information.jewel1 == -1)
                 {
-                    its.Information.jewel1 = typeJw;
+                    item.Information.jewel1 = typeJw;
                     AfterCraft();
                 }
-                else if (its.Information.jewel2 == -1)
+                else if (item.Information.jewel2 == -1)
                 {
-                    if (its.Information.countBoxJewel > 1)
+                    if (item.Information.countBoxJewel > 1)
                     {
-                        its.Information.jewel2 = typeJw;
+                        item.Information.jewel2 = typeJw;
                         AfterCraft();
                     }
                     else
@@ -391,11 +391,11 @@ public class BagJewelController : MonoBehaviour {
                         ShowNotifice(1);
                     }
                 }
-                else if (its.Information.jewel3 == -1)
+                else if (item.Information.jewel3 == -1)
                 {
-                    if (its.Information.countBoxJewel > 2)
+                    if (item.Information.countBoxJewel > 2)
                     {
-                        its.Information.jewel3 = typeJw;
+                        item.Information.jewel3 = typeJw;
                         AfterCraft();
                     }
                     else
@@ -403,11 +403,11 @@ public class BagJewelController : MonoBehaviour {
                         ShowNotifice(1);
                     }
                 }
-                else if (its.Information.jewel4 == -1)
+                else if (item.Information.jewel4 == -1)
                 {
-                    if (its.Information.countBoxJewel > 3)
+                    if (item.Information.countBoxJewel > 3)
                     {
-                        its.Information.jewel4 = typeJw;
+                        item.Information.jewel4 = typeJw;
                         AfterCraft();
                     }
                     else

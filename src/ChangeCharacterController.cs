@@ -36,8 +36,8 @@ public class ChangeCharacterController : MonoBehaviour {
     void OnclickChangeCharacter(tk2dUIItem uiitem)
     {
         AudioController.Instance.SoundButtonAll();
-        int indexx = uiitem.gameObject.GetComponent<IndexController>().index;
-        switch (indexx)
+        int index = uiitem.gameObject.GetComponent<IndexController>().index;
+        switch (index)
         {
             case 0:
                 if(GameManager.numberSlender >= 100)
@@ -79,9 +79,9 @@ public class ChangeCharacterController : MonoBehaviour {
         GameManager.CountList += 1;
         item = DataController.GetInfoItemBytype(type, levelID, isBoy);
         int j = Random.Range(0, 3);
-        Info it = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, j,
+        Info info = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, j,
             item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
-        ItemController it1 = ItemController.Create(GameManager.CountList, levelID, type, isBoy, it, 0, DataController.ItemBags.Count,item.currentHP,
+        ItemController newItem = ItemController.Create(GameManager.CountList, levelID, type, isBoy, info, 0, DataController.ItemBags.Count,item.currentHP,
         item.currentAtkPhy,
         item.currentArmorPhy,
         item.currentCrit,
@@ -89,6 +89,6 @@ public class ChangeCharacterController : MonoBehaviour {
         item.currentAtkmagic,
         item.currentArmormagic,
         item.currentDodge);
-        DataController.ItemBags.Add(it1);
+        DataController.ItemBags.Add(newItem);
     }
 }

@@ -460,9 +460,9 @@ public class DialogInfomationController : MonoBehaviour {
 			spriteCoinAndDiamond.SetSprite ("diamond");
 		}
 	}
-	private void ShowTextMesh(int a) {
+	private void ShowTextMesh(int count) {
 		for (int i = 0; i < textMeshInfo.Length; i++) {
-			if(i < a) {
+			if(i < count) {
 				textMeshInfo [i].gameObject.SetActive(true);
 			}else {
 				textMeshInfo [i].gameObject.SetActive(false);

@@ -130,11 +130,11 @@ public class ItemRefresh : MonoBehaviour {
                 break;
         }
     }
-    private void ShowTextMesh(int a)
+    private void ShowTextMesh(int count)
     {
         for (int i = 0; i < textMeshInfo.Length; i++)
         {
-            if (i < a)
+            if (i < count)
             {
                 textMeshInfo[i].gameObject.SetActive(true);
             }

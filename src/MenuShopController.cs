@@ -194,44 +194,42 @@ public class MenuShopController : MonoBehaviour {
         }
 
         textMeshcoin.text = GameManager.totalCoin.ToString();
-        textMeshcoin.ToString();
         textMeshDiamond.text = GameManager.totalDiamon.ToString();
-        textMeshDiamond.ToString();
     }
 
     void OnclickBtnLower(tk2dUIItem uiitem)
     {  
         AudioController.Instance.SoundButtonAll();
-        int ind = uiitem.gameObject.GetComponent<IndexController>().index;
-        SetBtnLower(ind);
+        int index = uiitem.gameObject.GetComponent<IndexController>().index;
+        SetBtnLower(index);
     }
     public void SetBtnLower(int id)
     {
-        GameObject bug1 = Instantiate(Resources.Load("MenuShop/" + id)) as GameObject;
+        GameObject board = Instantiate(Resources.Load("MenuShop/" + id)) as GameObject;
         if (id == 0)
         {
-            bug1.GetComponent<SkillController>().MenuShopCon = this.gameObject;
+            board.GetComponent<SkillController>().MenuShopCon = this.gameObject;
         }
         else if (id == 2)
         {
-            bug1.GetComponent<ShopHealthManaController>().MenuShopCon = this.gameObject;
+            board.GetComponent<ShopHealthManaController>().MenuShopCon = this.gameObject;
         }
         else if (id == 3)
         {
             GameManager.idShop = 0;
-            bug1.GetComponent<ShopController>().MenuShopCon = this.gameObject;
+            board.GetComponent<ShopController>().MenuShopCon = this.gameObject;
         }
         else if (id == 4)
         {
-            bug1.GetComponent<SystemItemRefreshController>().MenuShopCon = this.gameObject;
+            board.GetComponent<SystemItemRefreshController>().MenuShopCon = this.gameObject;
         }
         else if (id == 6)
         {
-            bug1.GetComponent<BagJewelController>().MenuShopCon = this.gameObject;
+            board.GetComponent<BagJewelController>().MenuShopCon = this.gameObject;
         }
   
-        bug1.transform.parent = pointMid;
-        bug1.transform.localPosition = Vector3.zero;
+        board.transform.parent = pointMid;
+        board.transform.localPosition = Vector3.zero;
         if (tu != null)
         {
             Destroy(tu);
@@ -258,10 +256,10 @@ public class MenuShopController : MonoBehaviour {
     void OnclickVIP()
     {
         AudioController.Instance.SoundButtonAll();
-        GameObject bug1 = Instantiate(Resources.Load("MenuShop/SystemVIP")) as GameObject;
-        bug1.GetComponent<ShopSpecialController>().MenuShopCon = this.gameObject;
-        bug1.transform.parent = pointMid;
-        bug1.transform.localPosition = Vector3.zero;
+        GameObject board = Instantiate(Resources.Load("MenuShop/SystemVIP")) as GameObject;
+        board.GetComponent<ShopSpecialController>().MenuShopCon = this.gameObject;
+        board.transform.parent = pointMid;
+        board.transform.localPosition = Vector3.zero;
     }
 
     public void SetVIP()
@@ -279,9 +277,9 @@ public class MenuShopController : MonoBehaviour {
     void OnclickGift()
     {
         AudioController.Instance.SoundButtonAll();
-        GameObject bug1 = Instantiate(Resources.Load("MenuShop/SystemGift")) as GameObject;
-        bug1.transform.parent = pointMid;
-        bug1.transform.localPosition = Vector3.zero;
+        GameObject board = Instantiate(Resources.Load("MenuShop/SystemGift")) as GameObject;
+        board.transform.parent = pointMid;
+        board.transform.localPosition = Vector3.zero;
         gift.SetActive(false);
     }
 
@@ -304,17 +302,17 @@ public class MenuShopController : MonoBehaviour {
         GameManager.CountList += 1;
         item = DataController.GetInfoItemBytype(type, levelID, isBoy);
         int j = Random.Range(0, 3);
-        Info it = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, j,
+        Info info = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, j,
             item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
-        ItemController it1 = ItemController.Create(GameManager.CountList, levelID, type, isBoy, it, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit, item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);
-        DataController.ItemBags.Add(it1);
+        ItemController newItem = ItemController.Create(GameManager.CountList, levelID, type, isBoy, info, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit, item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);
+        DataController.ItemBags.Add(newItem);
     }
 
     public void AddPet(int typeP)
     {
-        InfoPet pb = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
+        InfoPet newPet = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
         GameManager.CountListPet += 1;
-        DataController.PetBags.Add(pb);
+        DataController.PetBags.Add(newPet);
     }
     public void ChangeColortextCoin()
     {
@@ -691,18 +689,18 @@ public class MenuShopController : MonoBehaviour {
     void OnclickAddCoin()
     {
         GameManager.idShop = 1;
-        GameObject bug1 = Instantiate(Resources.Load("MenuShop/" + 3)) as GameObject;
-        bug1.GetComponent<ShopController>().MenuShopCon = this.gameObject;
-        bug1.transform.parent = pointMid;
-        bug1.transform.localPosition = Vector3.zero;
+        GameObject board = Instantiate(Resources.Load("MenuShop/" + 3)) as GameObject;
+        board.GetComponent<ShopController>().MenuShopCon = this.gameObject;
+        board.transform.parent = pointMid;
+        board.transform.localPosition = Vector3.zero;
     }
 
     void OnclickAddDiamond()
     {
         GameManager.idShop = 2;
-        GameObject bug1 = Instantiate(Resources.Load("MenuShop/" + 3)) as GameObject;
-        bug1.GetComponent<ShopController>().MenuShopCon = this.gameObject;
-        bug1.transform.parent = pointMid;
-        bug1.transform.localPosition = Vector3.zero;
+        GameObject board = Instantiate(Resources.Load("MenuShop/" + 3)) as GameObject;
+        board.GetComponent<ShopController>().MenuShopCon = this.gameObject;
+        board.transform.parent = pointMid;
+        board.transform.localPosition = Vector3.zero;
     }
 }

@@ -430,8 +430,8 @@ public class MissionSystemController : MonoBehaviour
 	}
 	//Pet
 	public void AddPet(int typeP) {
-		InfoPet item = InfoPet.Create (GameManager.CountListPet , 0,typeP, 0,DataController.PetBags.Count,0,0);
+		InfoPet newPet = InfoPet.Create (GameManager.CountListPet , 0,typeP, 0,DataController.PetBags.Count,0,0);
 		GameManager.CountListPet++;
-		DataController.PetBags.Add (item);
+		DataController.PetBags.Add (newPet);
 	}
 }

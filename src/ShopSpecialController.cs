@@ -132,9 +132,9 @@ public class ShopSpecialController : MonoBehaviour
     }
     public void AddPet(int typeP)
     {
-        InfoPet info1 = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
+        InfoPet newPet = InfoPet.Create(GameManager.CountListPet, 0, typeP, 0, DataController.PetBags.Count, 0, 0);
         GameManager.CountListPet++;
-        DataController.PetBags.Add(info1);
+        DataController.PetBags.Add(newPet);
     }
     public void OnclickClose()
     {
@@ -160,12 +160,12 @@ public class ShopSpecialController : MonoBehaviour
         armormagic1 = item.Information.armormagic;
         dodge1 = item.Information.dodge;
         ChangeItem();
-        Info info1 = Info.Create(item.Information.levelUpgrade, hptrust, atkPhytrust, armorPhytrust, crittrust, manatrust, atkMagictrust, armorMagictrust, dodgetrust,
+        Info info = Info.Create(item.Information.levelUpgrade, hptrust, atkPhytrust, armorPhytrust, crittrust, manatrust, atkMagictrust, armorMagictrust, dodgetrust,
             item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, levelup,
             item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
-        ItemController item1 = ItemController.Create(GameManager.CountList, levelID, type, typeCha, info1, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit,
+        ItemController newItem = ItemController.Create(GameManager.CountList, levelID, type, typeCha, info, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit,
             item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);
-        DataController.ItemBags.Add(item1);
+        DataController.ItemBags.Add(newItem);
     }
 
     void ChangeItem()

@@ -128,11 +128,11 @@ public class SystemItemRefreshController : MonoBehaviour {
                itemGet.Information.priceSell, itemGet.Information.levelWear, itemGet.Information.priceUpgrade,
                itemGet.Information.priceBuy, itemGet.Information.name, randomLevelWare, itemGet.Information.jewel1,
                itemGet.Information.jewel2, itemGet.Information.jewel3, itemGet.Information.jewel4);
-            ItemController TestIT = ItemController.Create(a, randomLevelID, randomType, randomTypeCha,
+            ItemController newItem = ItemController.Create(a, randomLevelID, randomType, randomTypeCha,
                info, 0, DataController.ItemBags.Count, itemGet.currentHP, itemGet.currentAtkPhy, itemGet.currentArmorPhy,
                itemGet.currentCrit, itemGet.currentMana, itemGet.currentAtkmagic, itemGet.currentArmormagic, itemGet.currentDodge);
 
-            DataController.ItemRefresh.Add(TestIT);
+            DataController.ItemRefresh.Add(newItem);
 
         }
 
