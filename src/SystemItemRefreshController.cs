@@ -180,9 +180,8 @@ public class SystemItemRefreshController : MonoBehaviour {
 
     void getLevelId()
     {
-        int num;
-        num = Random.Range(0, 10);
-        if (num < 5)
+        int roll = Random.Range(0, 10);
+        if (roll < 5)
             randomLevelID = arraynumberRandom[0];
         else
             randomLevelID = arraynumberRandom[1];
@@ -190,9 +189,8 @@ public class SystemItemRefreshController : MonoBehaviour {
 
     void getTypeCha()
     {
-        int num;
-        num = Random.Range(0, 10);
-        if (num < 5)
+        int roll = Random.Range(0, 10);
+        if (roll < 5)
             randomTypeCha = 0;
         else
             randomTypeCha = 1;
