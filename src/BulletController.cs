@@ -42,7 +42,7 @@ public class BulletController : MonoBehaviour
             }
             else
             {
-                var abc = this.transform.DOMoveX(this.transform.position.x - 6.3f, 0.7f).SetEase(Ease.Linear).OnComplete(DeleteObject);
+                this.transform.DOMoveX(this.transform.position.x - 6.3f, 0.7f).SetEase(Ease.Linear).OnComplete(DeleteObject);
             }
             break;
             case 2:
@@ -98,11 +98,11 @@ public class BulletController : MonoBehaviour
             {
                 // This 2 s tween has no OnComplete; the 1 s timed Destroy below removes the bullet
                 // after about 2.5 units without an impact effect.
-                var abc = this.transform.DOMoveX(this.transform.position.x + 5f, 2).SetEase(Ease.Linear);
+                this.transform.DOMoveX(this.transform.position.x + 5f, 2).SetEase(Ease.Linear);
             }
             else
             {
-                var abc = this.transform.DOMoveX(this.transform.position.x - 5f, 2).SetEase(Ease.Linear);
+                this.transform.DOMoveX(this.transform.position.x - 5f, 2).SetEase(Ease.Linear);
             }
             break;
             case 6:
@@ -198,18 +198,18 @@ public class BulletController : MonoBehaviour
         }
     }
     /// <summary>
-    /// Damages every other enemy within distanceAttack and within 0.2 vertically, skipping abc,
+    /// Damages every other enemy within distanceAttack and within 0.2 vertically, skipping hitEnemy,
     /// which already took the direct hit. For example, an enemy 1.0 away with a 0.1 height gap is
     /// hit, but one with a 0.3 gap is not.
     /// </summary>
-    void KillEnemy(float distanceAttack, int way,GameObject abc) {
+    void KillEnemy(float distanceAttack, int way,GameObject hitEnemy) {
         for (int i = 0; i < GameManager.Enemy.Count; i++)
         {
             distance =Vector3.Distance(this.transform.position,GameManager.Enemy[i].transform.position);
             if (distance < distanceAttack) {
                 if (Mathf.Abs(this.transform.position.y - GameManager.Enemy[i].transform.position.y) <= 0.2f)
                 {
-                    if(GameManager.Enemy[i]!=abc)
+                    if(GameManager.Enemy[i]!=hitEnemy)
                     GameManager.Enemy[i].gameObject.GetComponent<EnemyController>().gethit_damage(atkPhy, atkMagic, way, 1, isCrit);
                 }
             }

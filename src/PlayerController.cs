@@ -71,7 +71,7 @@ public class PlayerController : MonoBehaviour
 	public ComBoController combo;
 	int EXP;
 	int EffPetB, EffPetG;
-	InfoPet Petss;
+	InfoPet pet;
 	int typePB,typePG,isAutoB,isAutoG,levelIDB,levelIDG;
 	void Start()
 	{
@@ -466,20 +466,20 @@ public class PlayerController : MonoBehaviour
 	{
 		StartCoroutine(ShowBullet());
 	}
-	public void countGhost(int a)
+	public void countGhost(int amount)
 	{
-		expTransform += a;
+		expTransform += amount;
 		if (!isBoy)
 		{
-			expTransformGirl += a;
+			expTransformGirl += amount;
 		}
 		else
 		{
-			expTransformBoy += a;
+			expTransformBoy += amount;
 		}
 		if (expTransform < 200)
 		{
-			clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + (a / 200f), 0f, 1f, 1f);
+			clipTransform.ClipRect = new Rect(clipTransform.ClipRect.x + (amount / 200f), 0f, 1f, 1f);
 		}
 		else
 		{
@@ -834,13 +834,13 @@ public class PlayerController : MonoBehaviour
 	void OnPlayer()
 	{
 		skeletonAnimationHead = GetComponentInChildren<SkeletonAnimation>();
-		skeletonAnimationHead.state.Start += delegate (Spine.AnimationState A_1, int A_2) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
+		skeletonAnimationHead.state.Start += delegate (Spine.AnimationState state, int trackIndex) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
 		skeletonAnimationHead.state.Complete += new Spine.AnimationState.CompleteDelegate(AnimationComplete);
 		skeletonAnimationHead.state.Event += new Spine.AnimationState.EventDelegate(ActiveSkill);
 	}
 	void DisPlayer()
 	{
-		skeletonAnimationHead.state.Start -= delegate (Spine.AnimationState A_1, int A_2) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
+		skeletonAnimationHead.state.Start -= delegate (Spine.AnimationState state, int trackIndex) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
 		skeletonAnimationHead.state.Complete -= new Spine.AnimationState.CompleteDelegate(AnimationComplete);
 		skeletonAnimationHead.state.Event -= new Spine.AnimationState.EventDelegate(ActiveSkill);
 	}
@@ -1278,9 +1278,9 @@ public class PlayerController : MonoBehaviour
 	{
 		if (!isDeathAll && !isDeath && !isShield)
 		{
-			int num = UnityEngine.Random.Range(0, 1000);
+			int roll = UnityEngine.Random.Range(0, 1000);
 			countGhost(2);
-			if (num < dodge)
+			if (roll < dodge)
 			{
 				damage = 0;
 				Instantiate(Resources.Load("Miss"), transform.position + new Vector3(UnityEngine.Random.Range(-0.2f, 0.2f), UnityEngine.Random.Range(1.5f, 2.5f), 0), Quaternion.identity);
@@ -1361,8 +1361,8 @@ public class PlayerController : MonoBehaviour
 					}
 					if (!isSkill22 && !isSkill33 && !isSkill && typeEne!=24)
 					{
-						int num2 = UnityEngine.Random.Range(0, 100);
-						if (num2 > 96 && !isNga)
+						int fallRoll = UnityEngine.Random.Range(0, 100);
+						if (fallRoll > 96 && !isNga)
 						{
 							isNga = true;
 							SetAnim("fallDown", false);
@@ -1922,8 +1922,8 @@ public class PlayerController : MonoBehaviour
 	{
 		if (!isSkill22 && !isSkill33)
 		{
-			int num = UnityEngine.Random.Range(0, 100);
-			if (num > 75 && !isTroi && !isNga)
+			int roll = UnityEngine.Random.Range(0, 100);
+			if (roll > 75 && !isTroi && !isNga)
 			{
 				isTroi = true;
 				isHurt = true;
@@ -1983,10 +1983,10 @@ public class PlayerController : MonoBehaviour
 
 	void randomCrit()
 	{
-		int num = UnityEngine.Random.Range(0, 1000);
+		int roll = UnityEngine.Random.Range(0, 1000);
 		if (isBoy)
 		{
-			if(num < critBoy)
+			if(roll < critBoy)
 			{
 				havecrit = true;
 			}
@@ -1997,7 +1997,7 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
-			if (num < critGirl)
+			if (roll < critGirl)
 			{
 				havecrit = true;
 			}
@@ -2176,10 +2176,10 @@ public class PlayerController : MonoBehaviour
 	{
 		if (GameManager.indexItemBoy[6] != -1)
 		{
-			Petss = DataController.GetPetsByID(GameManager.indexItemBoy[6]);
-			typePB = Petss.typePet;
-			isAutoB = Petss.isAuto;
-			levelIDB = Petss.levelID;
+			pet = DataController.GetPetsByID(GameManager.indexItemBoy[6]);
+			typePB = pet.typePet;
+			isAutoB = pet.isAuto;
+			levelIDB = pet.levelID;
 			if (typePB == 2)
 			{
 				EffPetB = 1;
@@ -2197,10 +2197,10 @@ public class PlayerController : MonoBehaviour
 		}
 		if (GameManager.indexItemGirl[6] != -1)
 		{
-			Petss = DataController.GetPetsByID(GameManager.indexItemGirl[6]);
-			typePG = Petss.typePet;
-			isAutoG = Petss.isAuto;
-			levelIDG = Petss.levelID;
+			pet = DataController.GetPetsByID(GameManager.indexItemGirl[6]);
+			typePG = pet.typePet;
+			isAutoG = pet.isAuto;
+			levelIDG = pet.levelID;
 			if (typePG == 2)
 			{
 				EffPetG = 1; //sock

@@ -483,16 +483,16 @@ public class UIGamePlayController : MonoBehaviour
 
     bool checkListEnemyDie(int number)
     {
-        bool ch = false;
+        bool fewLeft = false;
         if (GameManager.Enemy.Count <= number)
         {
-            ch = true;
+            fewLeft = true;
         }
         else
         {
-            ch = false;
+            fewLeft = false;
         }
-        return ch;
+        return fewLeft;
     }
 
     void SetNumberEnemyOneStage()
