@@ -104,7 +104,7 @@ public class AdsVideoController : MonoBehaviour {
 		}
 	}
 
-	public static void LoadUnityAds() 
+	public static void LoadVideoAds() 
 	{
 		HZIncentivizedAd.Fetch ();
 	}
@@ -126,7 +126,7 @@ public class AdsVideoController : MonoBehaviour {
 			HZIncentivizedAd.SetDisplayListener (listener);
 			HZIncentivizedAd.Show ();
 
-			LoadUnityAds ();
+			LoadVideoAds ();
 		} else {
 
 			if (Application.systemLanguage == SystemLanguage.Vietnamese) {
@@ -145,7 +145,7 @@ public class AdsVideoController : MonoBehaviour {
 				popup.Show ();
 			}
 			
-			LoadUnityAds ();
+			LoadVideoAds ();
 		}
 	}
 }

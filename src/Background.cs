@@ -17,7 +17,7 @@ public class Background : MonoBehaviour {
     /// <summary>
     /// Five maps, each with ten local positions given in order of stage number.
     /// </summary>
-    UnityEngine.Vector3[][] posLocalStage = new UnityEngine.Vector3[][]
+    Vector3[][] posLocalStage = new Vector3[][]
     {
         new Vector3[] {
             new Vector3(-5.8f, -0.25f, 0),

@@ -69,7 +69,7 @@ public class BagController : MonoBehaviour {
 	}
 	void OnEnable()
 	{
-		DataController.ItemBags.Sort (new Sort3 ());
+		DataController.ItemBags.Sort (new SortItemBag ());
 		for (int i = 0; i < DataController.ItemBags.Count; i++) {
 			DataController.ItemBags [i].posList = i;
 		}
@@ -294,14 +294,14 @@ public class BagController : MonoBehaviour {
 	}
 	public void SapXep()
 	{
-		GameManager.ListPets.Sort (new Sort2 ());
+		GameManager.ListPets.Sort (new SortPet ());
 		count = 0;
 		for (int i = 0; i < GameManager.ListPets.Count; i++) {
 			GameManager.ListPets [i].transform.parent = BoxRight [count].transform;
 			GameManager.ListPets [i].transform.localPosition = Vector3.zero;
 			count ++;
 		}
-		GameManager.ListAllItem.Sort (new Sort ());
+		GameManager.ListAllItem.Sort (new SortItem ());
 		for (int i = 0; i < GameManager.ListAllItem.Count; i++) {
 			GameManager.ListAllItem [i].transform.parent = BoxRight [count].transform;
 			GameManager.ListAllItem [i].transform.localPosition = Vector3.zero;
@@ -310,7 +310,7 @@ public class BagController : MonoBehaviour {
 	}
 	public void SortLayer()
 	{
-		DataController.ItemBags.Sort (new Sort3 ());
+		DataController.ItemBags.Sort (new SortItemBag ());
 		for (int i = 0; i < DataController.ItemBags.Count; i++) {
 			DataController.ItemBags [i].posList = i;
 		}
@@ -675,7 +675,7 @@ public class BagController : MonoBehaviour {
 			SortPosition ();
 		} 
 	}
-	private class Sort2 : IComparer<GameObject>
+	private class SortPet : IComparer<GameObject>
 	{		
 		int IComparer<GameObject>.Compare(GameObject a, GameObject b) {
 			int x = a.GetComponent<InfoPetController>().typePet;	
@@ -695,7 +695,7 @@ public class BagController : MonoBehaviour {
 				return x.CompareTo(z);
 		}
 	}
-	private class Sort : IComparer<GameObject> {		
+	private class SortItem : IComparer<GameObject> {		
 
 		int IComparer<GameObject>.Compare(GameObject a, GameObject b) {
 			int x = a.GetComponent<InfoItemController>().typeOfItem;	
@@ -721,7 +721,7 @@ public class BagController : MonoBehaviour {
 				return x.CompareTo(z);
 		}
 	}
-	private class Sort3 : IComparer<ItemController> {		
+	private class SortItemBag : IComparer<ItemController> {		
 
 		int IComparer<ItemController>.Compare(ItemController a, ItemController b) {
 			int x = a.typeOfItem;	
