@@ -87,11 +87,11 @@ public class BattleController : MonoBehaviour {
         {
             if (i < 8)
             {
-                GameObject br = Instantiate(spriteBonus);
-                br.transform.parent = board.transform;
-                br.transform.localPosition = new Vector3(-2.45f + 0.7f * i, -0.8f, 0);
+                GameObject bonusIcon = Instantiate(spriteBonus);
+                bonusIcon.transform.parent = board.transform;
+                bonusIcon.transform.localPosition = new Vector3(-2.45f + 0.7f * i, -0.8f, 0);
                 // Each reward id indexes nameSpritebonus to get the sprite name.
-                br.GetComponent<tk2dSprite>().SetSprite(GameManager.nameSpritebonus[GameManager.DataBonusStage[crrstg][i]]);
+                bonusIcon.GetComponent<tk2dSprite>().SetSprite(GameManager.nameSpritebonus[GameManager.DataBonusStage[crrstg][i]]);
             }
         }
         if (GameManager.Tutorial == 0)

@@ -3,7 +3,7 @@ using System.Collections;
 using DG.Tweening;
 public class DialogInfomationController : MonoBehaviour {
 	public int isUse;
-	private int postInListUse;
+	private int idInUse;
 	public int typeClick;
 	public int ItemID;
 	public int levelID;
@@ -100,8 +100,8 @@ public class DialogInfomationController : MonoBehaviour {
 	private GameObject tu;
 	public GameObject BtnOpenBox;
 	public bool isB;
-	private Tween tm;
-	private Tween tm1;
+	private Tween tweenBoyGirl;
+	private Tween tweenLevelWear;
 	public void GetInfo(int id) {
 		Items = DataController.GetListItemByID(id);
 		ItemID = Items.ItemID;
@@ -173,61 +173,61 @@ public class DialogInfomationController : MonoBehaviour {
 		if (isB) {
             if (typeCha == 0)
             {
-                if (tm != null)
+                if (tweenBoyGirl != null)
                 {
-                    tm.Kill(false);
+                    tweenBoyGirl.Kill(false);
                 }
 				textMeshBoyGirl.color = new Color(0.54f,0f,0f,1f);
             }
             else
             {
-                if (tm != null)
+                if (tweenBoyGirl != null)
                 {
-                    tm.Kill(false);
+                    tweenBoyGirl.Kill(false);
                 }
                 displaytextMesh();
             }
 		
 			if (GameManager.lvBoy >= levelWear) {
-                if (tm1 != null)
+                if (tweenLevelWear != null)
                 {
-                    tm1.Kill(false);
+                    tweenLevelWear.Kill(false);
                 }
 				textMeshlevelWear.color = new Color(0.54f,0f,0f,1f);
 			} else {
-                if (tm1 != null)
+                if (tweenLevelWear != null)
                 {
-                    tm1.Kill(false);
+                    tweenLevelWear.Kill(false);
                 }
                 displaytextMesh1();
             }
 		} else {
             if (typeCha == 0)
             {
-                if (tm != null)
+                if (tweenBoyGirl != null)
                 {
-                    tm.Kill(false);
+                    tweenBoyGirl.Kill(false);
                 }
                 displaytextMesh();
             }
             else
             {
-                if (tm != null)
+                if (tweenBoyGirl != null)
                 {
-                    tm.Kill(false);
+                    tweenBoyGirl.Kill(false);
                 }
                 textMeshBoyGirl.color = new Color(0.54f, 0f, 0f, 1f);
             }
 			if (GameManager.lvGirl >= levelWear) {
-                if (tm1 != null)
+                if (tweenLevelWear != null)
                 {
-                    tm1.Kill(false);
+                    tweenLevelWear.Kill(false);
                 }
 				textMeshlevelWear.color = new Color(0.54f,0f,0f,1f);
 			} else {
-                if (tm1 != null)
+                if (tweenLevelWear != null)
                 {
-                    tm1.Kill(false);
+                    tweenLevelWear.Kill(false);
                 }
                 displaytextMesh1();
             }
@@ -560,20 +560,20 @@ public class DialogInfomationController : MonoBehaviour {
 					Destroy(IconItem);
 					systemBag.InstanceItem(ItemID);
 				} else {
-					postInListUse = GameManager.indexItemBoy[typeOfItem];
+					idInUse = GameManager.indexItemBoy[typeOfItem];
 					DataController.ItemBags[numberinList].isUse = 1;
 					Destroy(IconItem);
-					systemBag.CheckIsUse((postInListUse));
+					systemBag.CheckIsUse(idInUse);
 					systemBag.InstanceItem(ItemID);
 				}
 				systemBag.AfterWearItem();
 				OnTap();
 			} else if (GameManager.lvBoy < levelWear) {
-                tm1.Kill(false);
+                tweenLevelWear.Kill(false);
                 displaytextMesh1();
 				StartCoroutine (ChangeColortext ());
  			} else {
-                tm.Kill(false);
+                tweenBoyGirl.Kill(false);
                 displaytextMesh();
                 StartCoroutine (ChangeColortextBoyGirl ());
 			}
@@ -584,20 +584,20 @@ public class DialogInfomationController : MonoBehaviour {
 					Destroy(IconItem);
 					systemBag.InstanceItem(ItemID);
 				} else {
-					postInListUse = GameManager.indexItemGirl[typeOfItem];
+					idInUse = GameManager.indexItemGirl[typeOfItem];
 					DataController.ItemBags[numberinList].isUse = 1;
 					Destroy(IconItem);
-					systemBag.CheckIsUse((postInListUse));
+					systemBag.CheckIsUse(idInUse);
 					systemBag.InstanceItem(ItemID);
 				}
 				systemBag.AfterWearItem();
 				OnTap();
 			} else if (GameManager.lvGirl < levelWear) {
-                tm1.Kill(false);
+                tweenLevelWear.Kill(false);
                 displaytextMesh1();
 				StartCoroutine (ChangeColortext ());
 			} else {
-                tm.Kill(false);
+                tweenBoyGirl.Kill(false);
                 displaytextMesh();
                 StartCoroutine (ChangeColortextBoyGirl ());
 			}
@@ -720,7 +720,7 @@ public class DialogInfomationController : MonoBehaviour {
 	}
 	void displaytextMesh() {
 		textMeshBoyGirl.color = new Color(0.54f,0f,0f,1f);
-		tm = textMeshBoyGirl.GetComponent<tk2dTextMesh>()
+		tweenBoyGirl = textMeshBoyGirl
 			.DOColor(new Color(1f, 0f, 1f, 1f), 1f)
 			.SetEase(Ease.Linear)
 			.SetLoops(-1, LoopType.Yoyo)
@@ -728,7 +728,7 @@ public class DialogInfomationController : MonoBehaviour {
 	}
 	void displaytextMesh1() {
 		textMeshlevelWear.color = new Color(0.54f,0f,0f,1f);
-		tm1 = textMeshlevelWear.GetComponent<tk2dTextMesh>()
+		tweenLevelWear = textMeshlevelWear
 			.DOColor(new Color(1f, 0f, 1f, 1f), 1f)
 			.SetEase(Ease.Linear)
 			.SetLoops(-1, LoopType.Yoyo)
