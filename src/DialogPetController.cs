@@ -92,7 +92,7 @@ public class DialogPetController : MonoBehaviour {
         }
 		textMeshDes.Commit ();
 
-		textMeshName.text = namePet [typePet].ToString ();
+		textMeshName.text = namePet [typePet];
 		textMeshName.Commit ();
 
         if (isAuto == 0)
