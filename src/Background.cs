@@ -135,10 +135,10 @@ public class Background : MonoBehaviour {
             // 51–55 are the stage values that BattleController labels as the per-map floors, with
             // floorEndless[idMap].
             GameManager.stage = 51 + idMap;
-            GameObject bt = Instantiate(Resources.Load("SelectStage/Battle")) as GameObject;
+            GameObject battle = Instantiate(Resources.Load("SelectStage/Battle")) as GameObject;
             // The preview is centred on pointMid.
-            bt.transform.parent = pointMid;
-            bt.transform.localPosition = Vector3.zero;
+            battle.transform.parent = pointMid;
+            battle.transform.localPosition = Vector3.zero;
         }
     }
 }

@@ -74,8 +74,8 @@ public class StageController : MonoBehaviour {
         // BattleController reads this value in its Start, so it must be set before the preview is
         // instantiated.
         GameManager.stage = indexStage;
-        GameObject bt = Instantiate(Resources.Load("SelectStage/Battle")) as GameObject;
-        bt.transform.parent = pointMid.transform;
-        bt.transform.localPosition = Vector3.zero;
+        GameObject battle = Instantiate(Resources.Load("SelectStage/Battle")) as GameObject;
+        battle.transform.parent = pointMid.transform;
+        battle.transform.localPosition = Vector3.zero;
     }
 }
