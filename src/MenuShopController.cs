@@ -20,9 +20,9 @@ public class MenuShopController : MonoBehaviour {
     public Transform btnSkill;
     public GameObject Gift;
 
-    int [] maxOfMax = {10,20,30,40,50,60,50000,100000,500000,1000000,500,2000,8000,15000,40000,
+    int [] maxMission = {10,20,30,40,50,60,50000,100000,500000,1000000,500,2000,8000,15000,40000,
                             10,50,200,500,1,1,1,1,1,10,50,100,200,500,50,100,300,500};
-    int [] maxOfMaxDaily = {20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 5, 5, 5, 5, 5, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100};
+    int [] maxMissionDaily = {20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 20, 5, 5, 5, 5, 5, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100, 100};
 
 	
 	void Start () {
@@ -163,11 +163,11 @@ public class MenuShopController : MonoBehaviour {
     {
         bool checkShowPoint = false;
 
-        for (int i = 0; i < maxOfMax.Length; i++)
+        for (int i = 0; i < maxMission.Length; i++)
         {
             if (GameManager.receiveMision[i] == 0)
             {
-                if (GameManager.progressMision[i] >= maxOfMax[i])
+                if (GameManager.progressMision[i] >= maxMission[i])
                 {
                     checkShowPoint = true;
                     break;
@@ -175,11 +175,11 @@ public class MenuShopController : MonoBehaviour {
                 }
             }
         }
-        for (int i = 0; i < maxOfMaxDaily.Length; i++)
+        for (int i = 0; i < maxMissionDaily.Length; i++)
         {
             if (GameManager.receiveMisionDaily[i] == 0)
             {
-                if (GameManager.progressMisionDaily[i] >= maxOfMaxDaily[i])
+                if (GameManager.progressMisionDaily[i] >= maxMissionDaily[i])
                 {
                     checkShowPoint = true;
                     break;
