@@ -78,8 +78,8 @@ public class ChangeCharacterController : MonoBehaviour {
     {
         GameManager.CountList += 1;
         item = DataController.GetInfoItemBytype(type, levelID, isBoy);
-        int j = Random.Range(0, 3);
-        Info info = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, j,
+        int countBoxJewel = Random.Range(0, 3);
+        Info info = Info.Create(item.Information.levelUpgrade, item.Information.hp, item.Information.attackphy, item.Information.armorphy, item.Information.crit, item.Information.mana, item.Information.attackmagic, item.Information.armormagic, item.Information.dodge, item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, countBoxJewel,
             item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
         ItemController newItem = ItemController.Create(GameManager.CountList, levelID, type, isBoy, info, 0, DataController.ItemBags.Count,item.currentHP,
         item.currentAtkPhy,

@@ -389,7 +389,7 @@ public class MissionSystemController : MonoBehaviour
 		
 		item= DataController.GetInfoItemBytype (type,levelID,typeCha);
 
-		int colorTrust= Random.Range(0,3);
+		int countBoxJewel= Random.Range(0,3);
 
 
 		hp1 = item.Information.hp;
@@ -406,7 +406,7 @@ public class MissionSystemController : MonoBehaviour
 		                                    armorPhytrust,crittrust,manatrust,
 		                                    atkMagictrust,armorMagictrust,dodgetrust,
 		                                    item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name,
-		                                    colorTrust
+		                                    countBoxJewel
 		                                    ,item.Information.jewel1,item.Information.jewel2,item.Information.jewel3,item.Information.jewel4
 		                                    );
 		

@@ -149,7 +149,7 @@ public class ShopSpecialController : MonoBehaviour
     {
         GameManager.CountList++;
         item = DataController.GetInfoItemBytype(type, levelID, typeCha);
-        int levelup = UnityEngine.Random.Range(0, 3);
+        int countBoxJewel = UnityEngine.Random.Range(0, 3);
 
         hp1 = item.Information.hp;
         atkPhy1 = item.Information.attackphy;
@@ -161,7 +161,7 @@ public class ShopSpecialController : MonoBehaviour
         dodge1 = item.Information.dodge;
         ChangeItem();
         Info info = Info.Create(item.Information.levelUpgrade, hptrust, atkPhytrust, armorPhytrust, crittrust, manatrust, atkMagictrust, armorMagictrust, dodgetrust,
-            item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, levelup,
+            item.Information.coinCost, item.Information.priceSell, item.Information.levelWear, item.Information.priceUpgrade, item.Information.priceBuy, item.Information.name, countBoxJewel,
             item.Information.jewel1, item.Information.jewel2, item.Information.jewel3, item.Information.jewel4);
         ItemController newItem = ItemController.Create(GameManager.CountList, levelID, type, typeCha, info, 0, DataController.ItemBags.Count, item.currentHP, item.currentAtkPhy, item.currentArmorPhy, item.currentCrit,
             item.currentMana, item.currentAtkmagic, item.currentArmormagic, item.currentDodge);

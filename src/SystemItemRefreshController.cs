@@ -112,7 +112,7 @@ public class SystemItemRefreshController : MonoBehaviour {
             }
             itemGet = DataController.GetInfoItemBytype(randomType, randomLevelID, randomTypeCha);
 
-            int randomLevelWare = Random.Range(0, 3);
+            int countBoxJewel = Random.Range(0, 3);
             hp1 = itemGet.Information.hp;
             atkPhy1 = itemGet.Information.attackphy;
             armorPhy1 = itemGet.Information.armorphy;
@@ -126,7 +126,7 @@ public class SystemItemRefreshController : MonoBehaviour {
             Info info = Info.Create(itemGet.Information.levelUpgrade, hptrust, atkPhytrust, armorPhytrust
                , crittrust, manatrust, atkMagictrust, armorMagictrust, dodgetrust, itemGet.Information.coinCost,
                itemGet.Information.priceSell, itemGet.Information.levelWear, itemGet.Information.priceUpgrade,
-               itemGet.Information.priceBuy, itemGet.Information.name, randomLevelWare, itemGet.Information.jewel1,
+               itemGet.Information.priceBuy, itemGet.Information.name, countBoxJewel, itemGet.Information.jewel1,
                itemGet.Information.jewel2, itemGet.Information.jewel3, itemGet.Information.jewel4);
             ItemController newItem = ItemController.Create(a, randomLevelID, randomType, randomTypeCha,
                info, 0, DataController.ItemBags.Count, itemGet.currentHP, itemGet.currentAtkPhy, itemGet.currentArmorPhy,
