@@ -152,8 +152,8 @@ public class ItemDrop : MonoBehaviour
         // The counter is raised first, so the new item gets the updated count as its identifier.
         GameManager.CountList++;
         item = DataController.GetInfoItemBytype(type,levelID,typeCha);
-        // a is 0, 1 or 2 and is passed into Info.Create right after the name.
-        int a = Random.Range(0,3);
+        // countBoxJewel is 0, 1 or 2 and is passed into Info.Create right after the name.
+        int countBoxJewel = Random.Range(0,3);
         hp1 = item.Information.hp;
         atkPhy1 = item.Information.attackphy;
         armorPhy1 = item.Information.armorphy;
@@ -180,7 +180,7 @@ public class ItemDrop : MonoBehaviour
               item.Information.priceUpgrade,
               item.Information.priceBuy,
               item.Information.name,
-              a,
+              countBoxJewel,
               item.Information.jewel1,
               item.Information.jewel2,
               item.Information.jewel3,
