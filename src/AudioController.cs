@@ -339,7 +339,7 @@ public class AudioController : MonoBehaviour
         AudioSource source = go.AddComponent<AudioSource>();
         source.clip = clip;
         
-        go.GetComponent<AudioSource>().PlayOneShot(clip);
+        source.PlayOneShot(clip);
         yield return new WaitForSeconds(clip.length);
         Destroy(go);
     }

@@ -9,7 +9,7 @@ public class CameraFollow : MonoBehaviour
 	public int type;
 	bool isJumpComplete = false;
 
-	#region luúhck
+	#region Follow
 
 	void Update()
 	{
@@ -20,11 +20,11 @@ public class CameraFollow : MonoBehaviour
 			{
 				if(GameManager.isZoom)
 				{
-			transform.position = new Vector3(Mathf.Clamp(Player.transform.position.x - offset.x, (1 - GetComponent<tk2dCamera>().ZoomFactor) / 0.17f, 5.1f - (1 - GetComponent<tk2dCamera>().ZoomFactor) / 0.17f),
+			transform.position = new Vector3(Mathf.Clamp(Player.transform.position.x - offset.x, (1 - z) / 0.17f, 5.1f - (1 - z) / 0.17f),
 				Mathf.Clamp(Player.transform.position.y + 1, 0, 8), -10 );
 				}
 				else{
-					transform.position = new Vector3(Mathf.Clamp(Player.transform.position.x - offset.x, (1 - GetComponent<tk2dCamera>().ZoomFactor) / 0.13f, 5.2f - (1 - GetComponent<tk2dCamera>().ZoomFactor) / 0.13f),
+					transform.position = new Vector3(Mathf.Clamp(Player.transform.position.x - offset.x, (1 - z) / 0.13f, 5.2f - (1 - z) / 0.13f),
 				Mathf.Clamp(Player.transform.position.y + 1, 0, 8), -10 );
 				}
 			}
