@@ -9,7 +9,7 @@ using UnityEngine.U2D;
 public class PetsController : MonoBehaviour
 {
     public int isAuto;
-    int ct;
+    int mapIndex;
     int crrS;
     public tk2dSpriteAnimator anim;
     float distance;
@@ -26,7 +26,7 @@ public class PetsController : MonoBehaviour
     
     void Start()
     {
-        ct=GameManager.stage/10;
+        mapIndex=GameManager.stage/10;
     }
 
     void Update()
@@ -171,14 +171,14 @@ public class PetsController : MonoBehaviour
             else if (target.gameObject.CompareTag("Hp"))
             {
                 AudioController.Instance.SoundTakeItem();
-                GameManager.totalbottleHealth+=bonusMH[ct];
+                GameManager.totalbottleHealth+=bonusMH[mapIndex];
                 GameManager.ListItemDrop.Remove(target.gameObject);
                 Destroy(target.gameObject);
             }
             else if (target.gameObject.CompareTag("Mana"))
             {
                 AudioController.Instance.SoundTakeItem();
-                GameManager.totalbottleMana+=bonusMH[ct];
+                GameManager.totalbottleMana+=bonusMH[mapIndex];
                 GameManager.ListItemDrop.Remove(target.gameObject);
                 Destroy(target.gameObject);
             }

@@ -14,7 +14,7 @@ public class PlayerController : MonoBehaviour
 	public tk2dClippedSprite clipExp, clipHealth, clipMana, clipTransform;
 	int countJump, numberAttack, damagePlayer, countskill, indexSkill, countDead;
 
-	int Run = -1, damageBoy, atkPhyBoy, atkMagicBoy, defPhyBoy, defMagicBoy, dodgeBoy, damageGirl, atkPhyGirl, atkMagicGirl, defPhyGirl, defMagicGirl, dodgeGirl, defPhy, defMagic, atkPhy, atkMagic, dodge, hesoH, hesoMana, hesoD, ct, crrS;
+	int Run = -1, damageBoy, atkPhyBoy, atkMagicBoy, defPhyBoy, defMagicBoy, dodgeBoy, damageGirl, atkPhyGirl, atkMagicGirl, defPhyGirl, defMagicGirl, dodgeGirl, defPhy, defMagic, atkPhy, atkMagic, dodge, hesoH, hesoMana, hesoD, mapIndex, crrS;
 
 	int[] manaSkillGirl = new int[] { 180, 800, 1500, 3000 };
 	int manaUseSkillJumpB, manaUseSkillJumpG;
@@ -85,7 +85,7 @@ public class PlayerController : MonoBehaviour
 		SetClip();
 		SetTextLevelBoyGirl();
 		SetSpriteSkillWithMana();
-		ct = crrS / 10;
+		mapIndex = crrS / 10;
 		if (crrS < 51)
 		{
 			EXP = 10 + crrS * 26;
@@ -791,14 +791,14 @@ public class PlayerController : MonoBehaviour
 		else if (target.gameObject.CompareTag("Hp"))
 		{
 			AudioController.Instance.SoundTakeItem();
-			GameManager.totalbottleHealth += bonusMH[ct];
+			GameManager.totalbottleHealth += bonusMH[mapIndex];
 			GameManager.ListItemDrop.Remove(target.gameObject);
 			Destroy(target.gameObject);
 		}
 		else if (target.gameObject.CompareTag("Mana"))
 		{
 			AudioController.Instance.SoundTakeItem();
-			GameManager.totalbottleMana += bonusMH[ct];
+			GameManager.totalbottleMana += bonusMH[mapIndex];
 			GameManager.ListItemDrop.Remove(target.gameObject);
 			Destroy(target.gameObject);
 		}
