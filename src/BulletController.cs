@@ -210,7 +210,7 @@ public class BulletController : MonoBehaviour
                 if (Mathf.Abs(this.transform.position.y - GameManager.Enemy[i].transform.position.y) <= 0.2f)
                 {
                     if(GameManager.Enemy[i]!=hitEnemy)
-                    GameManager.Enemy[i].gameObject.GetComponent<EnemyController>().gethit_damage(atkPhy, atkMagic, way, 1, isCrit);
+                    GameManager.Enemy[i].GetComponent<EnemyController>().gethit_damage(atkPhy, atkMagic, way, 1, isCrit);
                 }
             }
         }

@@ -182,7 +182,7 @@ public class PetAtttackController : MonoBehaviour{
             {
                 if(GameManager.Enemy[i].transform.position.x<transform.position.x && !isright) 
                 {
-                    GameManager.Enemy[i].gameObject.GetComponent<EnemyController>().gethit_damage(atkPhy,atkMagic,0,2,false);
+                    GameManager.Enemy[i].GetComponent<EnemyController>().gethit_damage(atkPhy,atkMagic,0,2,false);
                     continue;
                 }
             }
@@ -190,7 +190,7 @@ public class PetAtttackController : MonoBehaviour{
             {
                 if(GameManager.Enemy[i].transform.position.x>=transform.position.x && isright) 
                 {
-                    GameManager.Enemy[i].gameObject.GetComponent<EnemyController>().gethit_damage(atkPhy,atkMagic,0,2,false);
+                    GameManager.Enemy[i].GetComponent<EnemyController>().gethit_damage(atkPhy,atkMagic,0,2,false);
                 }
             }
         }

@@ -611,25 +611,25 @@ public class UIGamePlayController : MonoBehaviour
     void SinhConBonus()
     {
         numberS = countStage % 5;
-        if ((numberS) > 0)
+        if (numberS > 0)
         {
             if (crrstage == 51)
             {
-                StartCoroutine(S2(15));
+                StartCoroutine(SConBonus(15));
             }
             else if (crrstage == 52)
             {
-                StartCoroutine(S2(16));
+                StartCoroutine(SConBonus(16));
             }
             else
             {
-                StartCoroutine(S2(17));
+                StartCoroutine(SConBonus(17));
             }
         }
         else
         {
             enemy = Instantiate(Resources.Load("Enemy/" + (crrstage - 33)), bg.GetComponent<MapGamePlay>().pointEnd.position, Quaternion.identity) as GameObject;
-            enemy.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
+            enemy.GetComponent<EnemyController>().EnemyKilled += OnDeath;
             GameManager.Enemy.Add(enemy);
         }
     }
@@ -640,39 +640,39 @@ public class UIGamePlayController : MonoBehaviour
         switch (numberS)
         {
             case 0:
-            StartCoroutine(S3(18));
+            StartCoroutine(SBossEndless(18));
             break;
         case 1:
-        StartCoroutine(S3(19));
+        StartCoroutine(SBossEndless(19));
             break;
         case 2:
-        StartCoroutine(S3(20));
+        StartCoroutine(SBossEndless(20));
             break;
         case 3:
-        StartCoroutine(S3(21));
+        StartCoroutine(SBossEndless(21));
             break;
         case 4:
-        StartCoroutine(S3(22));
+        StartCoroutine(SBossEndless(22));
             break;
         }
     }
-    IEnumerator S2(int idEn)
+    IEnumerator SConBonus(int idEn)
     {
         for (int i = 0; i < numberS; i++)
         {
             enemy = Instantiate(Resources.Load("Enemy/" + idEn), bg.GetComponent<MapGamePlay>().pointEnd.position, Quaternion.identity) as GameObject;
-            enemy.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
+            enemy.GetComponent<EnemyController>().EnemyKilled += OnDeath;
             GameManager.Enemy.Add(enemy);
             yield return new WaitForSeconds(0.5f);
         }
     }
 
-    IEnumerator S3(int idEn)
+    IEnumerator SBossEndless(int idEn)
     {
         for (int i = 0; i < 2; i++)
         {
             enemy = Instantiate(Resources.Load("Enemy/" + idEn), bg.GetComponent<MapGamePlay>().pointEnd.position, Quaternion.identity) as GameObject;
-            enemy.gameObject.GetComponent<EnemyController>().EnemyKilled += OnDeath;
+            enemy.GetComponent<EnemyController>().EnemyKilled += OnDeath;
             GameManager.Enemy.Add(enemy);
             yield return new WaitForSeconds(0.5f);
         }
@@ -884,7 +884,7 @@ public class UIGamePlayController : MonoBehaviour
             GameManager.key_stage = crrstage;
         }
 
-        Social.ReportScore((long)GameManager.countEnemy, "YOUR_LEADERBOARD_ID", (bool success) =>
+        Social.ReportScore(GameManager.countEnemy, "YOUR_LEADERBOARD_ID", (bool success) =>
         {
 
         });
@@ -904,7 +904,7 @@ public class UIGamePlayController : MonoBehaviour
         stL.transform.localPosition = Vector3.zero;
         stL.transform.localScale = Vector3.one;
 
-        Social.ReportScore((long)GameManager.countEnemy, "YOUR_LEADERBOARD_ID", (bool success) =>
+        Social.ReportScore(GameManager.countEnemy, "YOUR_LEADERBOARD_ID", (bool success) =>
         {
 
         });
