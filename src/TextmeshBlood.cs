@@ -49,7 +49,7 @@ public class TextmeshBlood : MonoBehaviour
 
     private void CompleteDD()
     {
-        transform.DOMoveY(transform.position.y + 1.2f, 0.25f).SetEase(Ease.Linear).SetEase(Ease.InBack)
+        transform.DOMoveY(transform.position.y + 1.2f, 0.25f).SetEase(Ease.InBack)
             .OnComplete(DestroyObject);
     }
 
