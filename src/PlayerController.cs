@@ -835,14 +835,14 @@ public class PlayerController : MonoBehaviour
 	{
 		skeletonAnimationHead = GetComponentInChildren<SkeletonAnimation>();
 		skeletonAnimationHead.state.Start += delegate (Spine.AnimationState state, int trackIndex) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
-		skeletonAnimationHead.state.Complete += new Spine.AnimationState.CompleteDelegate(AnimationComplete);
-		skeletonAnimationHead.state.Event += new Spine.AnimationState.EventDelegate(ActiveSkill);
+		skeletonAnimationHead.state.Complete += AnimationComplete;
+		skeletonAnimationHead.state.Event += ActiveSkill;
 	}
 	void DisPlayer()
 	{
 		skeletonAnimationHead.state.Start -= delegate (Spine.AnimationState state, int trackIndex) { skeletonAnimationHead.skeleton.SetToSetupPose(); };
-		skeletonAnimationHead.state.Complete -= new Spine.AnimationState.CompleteDelegate(AnimationComplete);
-		skeletonAnimationHead.state.Event -= new Spine.AnimationState.EventDelegate(ActiveSkill);
+		skeletonAnimationHead.state.Complete -= AnimationComplete;
+		skeletonAnimationHead.state.Event -= ActiveSkill;
 	}
 	void ActiveSkill(Spine.AnimationState state, int trackIndex, Spine.Event e)
 	{
