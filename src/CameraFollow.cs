@@ -88,7 +88,7 @@ public class CameraFollow : MonoBehaviour
 		isJumpComplete = false;
 	}
 
-	public void ShakeCamera1()
+	public void ShakeCamera()
 	{
 		isShake = true;
 		transform.DOShakePosition(0.2f, 0.25f, 20, 40, false, true).SetEase(Ease.Linear).OnComplete(Finish);

@@ -1013,7 +1013,7 @@ public class PlayerController : MonoBehaviour
 						}
 						else
 						{
-							AttackSword2(1.6f);
+							AttackSwordAll(1.6f);
 						}
 					}
 				}
@@ -1709,7 +1709,7 @@ public class PlayerController : MonoBehaviour
 		}
 	}
 
-	void AttackSword2(float distanceatk)
+	void AttackSwordAll(float distanceatk)
 	{
 		randomCrit();
 		for (int i = 0; i < GameManager.Enemy.Count; i++)

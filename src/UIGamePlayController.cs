@@ -1073,7 +1073,7 @@ public class UIGamePlayController : MonoBehaviour
 
     public void ShakeCamera()
     {
-        tk2Camera[0].GetComponent<CameraFollow>().ShakeCamera1();
+        tk2Camera[0].GetComponent<CameraFollow>().ShakeCamera();
     }
 
     public void FinishShake()
