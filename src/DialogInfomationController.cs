@@ -185,7 +185,7 @@ public class DialogInfomationController : MonoBehaviour {
                 {
                     tweenBoyGirl.Kill(false);
                 }
-                displaytextMesh();
+                displaytextMeshBoyGirl();
             }
 		
 			if (GameManager.lvBoy >= levelWear) {
@@ -199,7 +199,7 @@ public class DialogInfomationController : MonoBehaviour {
                 {
                     tweenLevelWear.Kill(false);
                 }
-                displaytextMesh1();
+                displaytextMeshLevelWear();
             }
 		} else {
             if (typeCha == 0)
@@ -208,7 +208,7 @@ public class DialogInfomationController : MonoBehaviour {
                 {
                     tweenBoyGirl.Kill(false);
                 }
-                displaytextMesh();
+                displaytextMeshBoyGirl();
             }
             else
             {
@@ -229,7 +229,7 @@ public class DialogInfomationController : MonoBehaviour {
                 {
                     tweenLevelWear.Kill(false);
                 }
-                displaytextMesh1();
+                displaytextMeshLevelWear();
             }
 		}
 		SetImage();
@@ -570,11 +570,11 @@ public class DialogInfomationController : MonoBehaviour {
 				OnTap();
 			} else if (GameManager.lvBoy < levelWear) {
                 tweenLevelWear.Kill(false);
-                displaytextMesh1();
+                displaytextMeshLevelWear();
 				StartCoroutine (ChangeColortext ());
  			} else {
                 tweenBoyGirl.Kill(false);
-                displaytextMesh();
+                displaytextMeshBoyGirl();
                 StartCoroutine (ChangeColortextBoyGirl ());
 			}
 		} else {
@@ -594,11 +594,11 @@ public class DialogInfomationController : MonoBehaviour {
 				OnTap();
 			} else if (GameManager.lvGirl < levelWear) {
                 tweenLevelWear.Kill(false);
-                displaytextMesh1();
+                displaytextMeshLevelWear();
 				StartCoroutine (ChangeColortext ());
 			} else {
                 tweenBoyGirl.Kill(false);
-                displaytextMesh();
+                displaytextMeshBoyGirl();
                 StartCoroutine (ChangeColortextBoyGirl ());
 			}
 		}
@@ -718,7 +718,7 @@ public class DialogInfomationController : MonoBehaviour {
 		yield return new WaitForSeconds(.25f);
 		textMeshCountJewelUP.color = new Color(1f,1f,1f,1f);
 	}
-	void displaytextMesh() {
+	void displaytextMeshBoyGirl() {
 		textMeshBoyGirl.color = new Color(0.54f,0f,0f,1f);
 		tweenBoyGirl = textMeshBoyGirl
 			.DOColor(new Color(1f, 0f, 1f, 1f), 1f)
@@ -726,7 +726,7 @@ public class DialogInfomationController : MonoBehaviour {
 			.SetLoops(-1, LoopType.Yoyo)
 			.SetDelay(1);
 	}
-	void displaytextMesh1() {
+	void displaytextMeshLevelWear() {
 		textMeshlevelWear.color = new Color(0.54f,0f,0f,1f);
 		tweenLevelWear = textMeshlevelWear
 			.DOColor(new Color(1f, 0f, 1f, 1f), 1f)
